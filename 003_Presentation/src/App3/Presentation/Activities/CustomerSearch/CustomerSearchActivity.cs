@@ -1,0 +1,42 @@
+using Android.App;
+using Android.Content.PM;
+using Android.OS;
+using Android.Support.V4.App;
+using Android.Views;
+using Presentation.Activities.Base;
+
+namespace Presentation.Activities.CustomerSearch
+{
+    [Activity(Label = "@string/CustomerSearchTitle",
+        ConfigurationChanges = ConfigChanges.Orientation | ConfigChanges.ScreenSize)]
+    public class CustomerSearchActivity : PosActivity
+    {
+        protected override void OnCreate(Bundle bundle)
+        {
+            base.OnCreate(bundle);
+
+            SupportActionBar.SetDisplayHomeAsUpEnabled(true);
+
+            if (bundle == null)
+            {
+                var ft = SupportFragmentManager.BeginTransaction();
+                ft.Replace(ContentId, CustomerSearchFragment.NewInstance());
+                ft.Commit();
+            }
+        }
+
+        public override bool OnOptionsItemSelected(IMenuItem item)
+        {
+            switch (item.ItemId)
+            {
+                case Android.Resource.Id.Home:
+                    {
+                        OnBackPressed();
+                        return true;
+                    }
+            }
+
+            return base.OnOptionsItemSelected(item);
+        }
+    }
+}

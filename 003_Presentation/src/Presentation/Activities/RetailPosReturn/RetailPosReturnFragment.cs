@@ -1,0 +1,8 @@
+using Presentation.Activities.Base;
+
+namespace Presentation.Activities.RetailPosReturn
+{
+    public class RetailPosReturnFragment : PosFragment
+    {
+    }
+}
