@@ -1,0 +1,10 @@
+namespace MelriVik.Omni.Domain.DataModel.Base.Retail
+{
+    public enum BarcodeSegmentType
+    {
+        Item,
+        Price,
+        Quantity,
+        CheckDigit
+    }
+}

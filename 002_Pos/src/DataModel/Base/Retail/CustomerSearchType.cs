@@ -1,0 +1,11 @@
+namespace MelriVik.Omni.Domain.DataModel.Base.Retail
+{
+    public enum CustomerSearchType
+    {
+        ID,
+        Email,
+        Name,
+        Phone,
+        All
+    }
+}

@@ -1,0 +1,14 @@
+namespace MelriVik.Omni.Domain.DataModel.Base.Retail
+{
+    public class ImageSize
+    {
+        public ImageSize(int width, int height)
+        {
+            Width = width;
+            Height = height;
+        }
+
+        public int Width { get; set; }
+        public int Height { get; set; }
+    }
+}

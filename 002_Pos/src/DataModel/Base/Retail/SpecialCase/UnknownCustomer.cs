@@ -1,0 +1,10 @@
+namespace MelriVik.Omni.Domain.DataModel.Base.Retail.SpecialCase
+{
+    public class UnknownCustomer : Customer
+    {
+        public UnknownCustomer(string id)
+        {
+            Id = id;
+        }
+    }
+}

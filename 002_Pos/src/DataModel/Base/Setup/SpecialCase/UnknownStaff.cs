@@ -1,0 +1,12 @@
+using MelriVik.Omni.Domain.DataModel.Base.Setup;
+
+namespace MelriVik.Omni.Domain.DataModel.Base.Setup.SpecialCase
+{
+    public class UnknownStaff : Staff
+    {
+        public UnknownStaff(string id)
+        {
+            Id = id;
+        }
+    }
+}

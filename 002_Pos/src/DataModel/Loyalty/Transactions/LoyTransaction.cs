@@ -1,0 +1,6 @@
+namespace MelriVik.Omni.Domain.DataModel.Loyalty.Transactions
+{
+    public class LoyTransaction
+    {
+    }
+}

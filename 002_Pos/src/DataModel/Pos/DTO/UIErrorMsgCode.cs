@@ -1,0 +1,7 @@
+namespace MelriVik.Omni.Domain.DataModel.Pos.DTO
+{
+    public enum UIErrorMsgCode
+    {
+        ErrorReplicatingHospStatus
+    }
+}

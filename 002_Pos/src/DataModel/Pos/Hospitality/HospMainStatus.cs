@@ -1,0 +1,6 @@
+namespace MelriVik.Omni.Domain.DataModel.Pos.Hospitality
+{
+    public class HospMainStatus
+    {
+    }
+}

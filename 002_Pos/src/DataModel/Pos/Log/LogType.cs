@@ -1,0 +1,8 @@
+namespace MelriVik.Omni.Domain.DataModel.Pos.Log
+{
+    public enum LogType
+    {
+        Application,
+        Integration
+    }
+}

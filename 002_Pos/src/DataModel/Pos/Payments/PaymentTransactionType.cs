@@ -1,0 +1,9 @@
+namespace MelriVik.Omni.Domain.DataModel.Pos.Payments
+{
+    public enum PaymentTransactionType
+    {
+        Sale,
+        Void,
+        Refund
+    }
+}

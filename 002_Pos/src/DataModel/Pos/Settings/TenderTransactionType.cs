@@ -1,0 +1,9 @@
+namespace MelriVik.Omni.Domain.DataModel.Pos.Settings
+{
+    public enum TenderTransactionType
+    {
+        Sale,
+        Void,
+        Refund
+    }
+}

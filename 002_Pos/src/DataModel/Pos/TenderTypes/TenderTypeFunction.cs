@@ -1,0 +1,9 @@
+namespace MelriVik.Omni.Domain.DataModel.Pos.TenderTypes
+{
+    public enum TenderTypeFunction
+    {
+        Simple,
+        EftPayment,
+        Integrated = EftPayment
+    }
+}

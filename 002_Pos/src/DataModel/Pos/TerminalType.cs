@@ -1,0 +1,8 @@
+namespace MelriVik.Omni.Domain.DataModel.Pos
+{
+    public enum TerminalType
+    {
+        MobilePOS,
+        EFTPoint
+    }
+}

@@ -1,0 +1,6 @@
+namespace MelriVik.Omni.Domain.DataModel.Pos.Transactions
+{
+    public class OffLineRetailTransactionActionResult
+    {
+    }
+}

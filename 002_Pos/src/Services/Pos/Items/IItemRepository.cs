@@ -1,0 +1,6 @@
+namespace MelriVik.Omni.Domain.Services.Pos.Items
+{
+    public interface IItemRepository
+    {
+    }
+}
