@@ -5,7 +5,7 @@ namespace Presentation {
 	
 	public partial class Resource {
 		
-		public class String {
+		public partial class String {
 			
 			// aapt resource value: 0x7f0b0087
 			public const int Add = 2131361927;

@@ -6,7 +6,7 @@ namespace Presentation {
     /// </summary>
     public partial class Resource {
         
-        public class Id {
+        public partial class Id {
             
             // aapt resource value: 0x7f070078
             public const int BaseDrawerScreenDrawerLayout = 2131165304;
@@ -1415,7 +1415,7 @@ namespace Presentation {
             }
         }
         
-        public class Layout {
+        public partial class Layout {
             
             // aapt resource value: 0x7f030000
             public const int abc_action_bar_title_item = 2130903040;
@@ -1824,7 +1824,7 @@ namespace Presentation {
             }
         }
         
-        public class Menu {
+        public partial class Menu {
             
             // aapt resource value: 0x7f0d0000
             public const int CreateLoyaltyContactMenu = 2131558400;

@@ -1,0 +1,11 @@
+// Stand-in for the Android host (Xamarin.Android): android.graphics.BitmapFactory.
+namespace Android.Graphics
+{
+    public static class BitmapFactory
+    {
+        public static Bitmap DecodeByteArray(byte[] data, int offset, int length)
+        {
+            return data == null || length <= 0 ? null : new Bitmap();
+        }
+    }
+}
