@@ -11,7 +11,6 @@ using MelriVik.Omni.Domain.Services.Pos.Items;
 using MelriVik.Omni.Domain.DataModel.Pos.Replication;
 using MelriVik.Omni.Domain.Services.Pos.Transactions.Calculators;
 using MelriVik.Omni.Domain.DataModel.Pos.Transactions.Calculators.Tax;
-using MelriVik.Omni.Domain.Services.Pos.Payments;
 using MelriVik.Omni.Domain.DataModel.Pos.Payments;
 using MelriVik.Omni.Infrastructure.Data.Omniservice.Pos.Customers;
 using MelriVik.Omni.Infrastructure.Data.Omniservice.Pos.LoyaltyContacts;
@@ -350,9 +349,123 @@ namespace MelriVik.Omni.Infrastructure.Data.Omniservice.Pos.Transactions
             string result = PostData<String>(parameters, serviceMethod);
         }
 
+        public HospTransactionActionResult PostHospTransaction(HospTransaction hospTransaction)
+        {
+            var serviceMethod = "HospTransactionPost";
+            var parameters = new
+            {
+                arg = hospTransaction
+            };
+
+            var result = PostData<HospTransactionActionResult>(parameters, serviceMethod);
+            return RecoverHospTransaction(result, hospTransaction);
+        }
+
+        public HospTransactionActionResult HospTransactionCalc(HospTransaction hospTransaction)
+        {
+            var serviceMethod = "HospTransactionCalc";
+            var parameters = new
+            {
+                arg = hospTransaction
+            };
+
+            var result = PostData<HospTransactionActionResult>(parameters, serviceMethod);
+            return RecoverHospTransaction(result, hospTransaction);
+        }
+
+        public HospTransactionActionResult SaveHospTransaction(HospTransaction hospTransaction, List<string> selectedMenuTypes, bool unlockTransaction)
+        {
+            var serviceMethod = "HospTransactionSave";
+            var parameters = new
+            {
+                arg = hospTransaction,
+                selectedMenuTypes,
+                unlockTransaction
+            };
+
+            var result = PostData<HospTransactionActionResult>(parameters, serviceMethod);
+            return RecoverHospTransaction(result, hospTransaction);
+        }
+
+        public HospTransactionActionResult GetSavedHospTransaction(string id, HospTransaction emptyTransactionToOverwrite)
+        {
+            var serviceMethod = "HospTransactionGetSaved";
+            var parameters = new
+            {
+                id
+            };
+
+            var result = PostData<HospTransactionActionResult>(parameters, serviceMethod);
+            return RecoverHospTransaction(result, emptyTransactionToOverwrite);
+        }
+
+        public void SuspendHospTransaction(HospTransaction hospTransaction, string identifier)
+        {
+            var serviceMethod = "HospTransactionSuspend";
+            var parameters = new
+            {
+                hospTransaction,
+                identifier
+            };
+
+            PostData<HospTransactionActionResult>(parameters, serviceMethod);
+        }
+
+        public HospTransactionActionResult SplitPayHospTransaction(HospTransaction hospTransaction, string orderId, string seatToPayId)
+        {
+            var serviceMethod = "HospTransactionSplitPay";
+            var parameters = new
+            {
+                arg = hospTransaction,
+                orderId,
+                seatToPayId
+            };
+
+            var result = PostData<HospTransactionActionResult>(parameters, serviceMethod);
+            return RecoverHospTransaction(result, hospTransaction);
+        }
+
+        public List<TransactionJournalEntry> GetLatestTransactions(string storeId, string terminalId, int numberOfTransactionsToGet, bool getMobileTransactions, bool getStationaryTransactions, string specificReceiptNumberToGet = "")
+        {
+            var serviceMethod = "TransactionGetLatest";
+            var parameters = new
+            {
+                storeId,
+                terminalId,
+                numberOfTransactionsToGet,
+                getMobileTransactions,
+                getStationaryTransactions,
+                specificReceiptNumberToGet
+            };
+
+            return PostData<List<TransactionJournalEntry>>(parameters, serviceMethod);
+        }
+
+        public JournalTransaction GetJournalTransaction(string storeId, string terminalId, string transactionNumber)
+        {
+            var serviceMethod = "TransactionGetJournal";
+            var parameters = new
+            {
+                storeId,
+                terminalId,
+                transactionNumber
+            };
+
+            return PostData<JournalTransaction>(parameters, serviceMethod);
+        }
+
         #endregion
 
         #region Private Methods
+
+        // The service does not send the calculators: the reply keeps those of the transaction sent
+        private HospTransactionActionResult RecoverHospTransaction(HospTransactionActionResult result, HospTransaction oldTransaction)
+        {
+            result.Transaction.PriceCalculator = oldTransaction.PriceCalculator;
+            result.Transaction.TaxCalculator = oldTransaction.TaxCalculator;
+            result.Transaction.SaleLines.ForEach(x => x.PriceCalculator = oldTransaction.PriceCalculator);
+            return result;
+        }
 
         private RetailTransaction RecoverRetailTransaction(RetailTransaction transaction, RetailTransaction oldTransaction, ILocalTransactionRepository localTransactionRepository,
             ILocalTerminalRepository terminalRepository, IStaffRepository staffRepository, ICurrencyRepository currencyRepository, ITenderTypeRepository tenderTypeRepository, ILocalItemRepository itemRepository)
