@@ -51,7 +51,8 @@ namespace OmniServer
             functions["MemberContactSearch"] = a =>
             {
                 var search = Text(a, "search");
-                return data.Contacts.Where(x => Contains(x.Id, search) || Contains(x.UserName, search) || Contains(x.Name, search) || Contains(x.Email, search) || x.Card?.Id == search)
+                var match = new Func<MemberContact, bool>[] { x => x.Card?.Id == search, x => Contains(x.Email, search), x => Contains(x.Name, search) || Contains(x.UserName, search), x => Contains(x.Phone, search) }[(int)a["searchType"]];
+                return data.Contacts.Where(match)
                     .Take((int)a["maxNumberOfRowsReturned"]).Select(ContactReply).ToList();
             };
             functions["MemberContactGetById"] = a => ContactReply(data.Contacts.Find(x => x.Id == Text(a, "id")) ?? throw NotFound("Contact", Text(a, "id")));

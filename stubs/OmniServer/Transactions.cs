@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using MelriVik.Omni.Domain.DataModel.Base.Retail;
+using MelriVik.Omni.Domain.DataModel.Loyalty.Transactions;
 using MelriVik.Omni.Domain.DataModel.Pos.Items;
 using MelriVik.Omni.Domain.DataModel.Pos.Transactions;
 using MelriVik.Omni.Domain.DataModel.Pos.Transactions.Calculators.Price;
@@ -74,12 +75,27 @@ namespace OmniServer
                 .OrderByDescending(x => x.EndDateTime).Take((int)a["numberOfTransactionsToGet"])
                 .Select(x => new { StoreId = x.Terminal.Store.Id, TerminalId = x.Terminal.Id, x.TransactionNumber, x.ReceiptNumber, Date = x.EndDateTime, Amount = x.GrossAmount.Value }).ToList();
             functions["TransactionGetJournal"] = a => Journal(Text(a, "storeId"), Text(a, "terminalId"), Text(a, "transactionNumber"));
-            functions["TransactionByReceiptNumber"] = a => journal.Find(x => x.ReceiptNumber == Text(a, "receiptNumber")) ?? throw NotFound("Transaction", Text(a, "receiptNumber"));
+            functions["TransactionByReceiptNumber"] = a => Loy(journal.Find(x => x.ReceiptNumber == Text(a, "receiptNumber")) ?? throw NotFound("Transaction", Text(a, "receiptNumber")));
             // accountId: the customer of the sale
             functions["TransactionSearch"] = a => journal
                 .Where(x => Matches(x.LoyaltyContact?.Card?.Id, Text(a, "cardId")) && Matches(x.Customer?.Id, Text(a, "accountId"))
                     && (Contains(x.ReceiptNumber, Text(a, "searchKey")) || x.SaleLines.Any(l => Contains(l.Item.Description, Text(a, "searchKey")))))
-                .ToList();
+                .Select(Loy).ToList();
+        }
+
+        // A posted sale as the member's transaction: its numbers and the lines not voided
+        private static LoyTransaction Loy(RetailTransaction sale)
+        {
+            var lines = sale.SaleLines.Where(l => !l.Voided).Select(l => new LoySaleLine
+            {
+                LineNumber = l.LineNumber, ItemId = l.Item.Id, ItemDescription = l.Item.Description,
+                VariantId = (l.Item as RetailItem)?.SelectedVariant?.Id ?? string.Empty, Quantity = l.Quantity, Amount = l.GrossAmount
+            });
+            return new LoyTransaction
+            {
+                ReceiptNumber = sale.ReceiptNumber, StoreId = sale.Terminal.Store.Id, TerminalId = sale.Terminal.Id,
+                TransactionNumber = sale.TransactionNumber, SaleLines = lines.ToList()
+            };
         }
 
         private RetailTransaction Journal(string storeId, string terminalId, string transactionNumber)

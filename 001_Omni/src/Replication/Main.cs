@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using MelriVik.Mobile.POS.Core.Infrastructure.Data.SQLite.Currencies;
 using MelriVik.Mobile.POS.Core.Infrastructure.Data.SQLite.DataImport;
 using MelriVik.Mobile.POS.Core.Infrastructure.Data.SQLite.DB;
+using MelriVik.Mobile.POS.Core.Infrastructure.Data.SQLite.Hospitality;
 using MelriVik.Mobile.POS.Core.Infrastructure.Data.SQLite.Items;
 using MelriVik.Mobile.POS.Core.Infrastructure.Data.SQLite.SystemSettings;
 using MelriVik.Mobile.POS.Core.Infrastructure.Data.SQLite.TenderTypes;
@@ -94,6 +95,18 @@ namespace Infrastructure.Replication
                 x => new StoreTenderTypeCurrencyRow { Key = Key(x.StoreId, x.TenderTypeId, x.CurrencyCode), StoreId = x.StoreId, TenderTypeId = x.TenderTypeId, CurrencyCode = x.CurrencyCode });
             Replicate((b, f, l, m) => repository.ReplicateSystemSettings(),
                 x => new SystemSettingRow { Id = x.Id, Value = x.Value });
+            Replicate((b, f, l, m) => repository.ReplicateHospType(storeId, b, f, l, m),
+                x => new HospTypeRow { Id = x.Id, ColorSetId = x.ColorSetId, ActionSetId = x.ActionSetId });
+            Replicate((b, f, l, m) => repository.ReplicateRestaurantMenuType(storeId, b, f, l, m),
+                x => new RestaurantMenuTypeRow { Key = Key(x.StoreId, x.Id), StoreId = x.StoreId, Id = x.Id, CodeOnPos = x.CodeOnPos });
+            Replicate((b, f, l, m) => repository.ReplicateStaffStoreLink(storeId, b, f, l, m),
+                x => new StaffStoreLinkRow { Key = Key(x.StaffId, x.StoreId), StaffId = x.StaffId, StoreId = x.StoreId, DefaultHospType = x.DefaultHospType });
+            Replicate((b, f, l, m) => repository.ReplicateHospStatusColorSetline(b, f, l, m),
+                x => new HospColorSetLineRow { Key = Key(x.SetId, x.StatusId), SetId = x.SetId, StatusId = x.StatusId });
+            Replicate((b, f, l, m) => repository.ReplicateHospStatusActionSetline(b, f, l, m),
+                x => new HospActionSetLineRow { Key = Key(x.SetId, x.StatusId), SetId = x.SetId, StatusId = x.StatusId });
+            Replicate((b, f, l, m) => repository.ReplicateHospStandardText(b, f, l, m),
+                x => new HospStandardTextRow { Json = JsonConvert.SerializeObject(x) });
 
             SendOffLineTransactions();
         }
@@ -103,8 +116,10 @@ namespace Infrastructure.Replication
         {
             using (var db = SqliteHelper.GetConnection())
             {
-                var tableName = db.GetMapping<TRow>().TableName;
-                var status = db.Find<ReplicationStatus>(tableName) ?? new ReplicationStatus { TableName = tableName };
+                var mapping = db.GetMapping<TRow>();
+                // Rows with a key of their own replace the record they change; rows numbered by the table are added
+                var keyed = mapping.PK?.IsAutoInc != true;
+                var status = db.Find<ReplicationStatus>(mapping.TableName) ?? new ReplicationStatus { TableName = mapping.TableName };
                 var lastKey = fullReplication ? "" : status.LastKey ?? "";
                 var maxKey = "";
                 status.Updating = true;
@@ -119,10 +134,7 @@ namespace Infrastructure.Replication
                     do
                     {
                         response = fetch(batchSize, fullReplication, lastKey, maxKey);
-                        if (!string.IsNullOrEmpty(response.LastKey))
-                        {
-                            lastKey = response.LastKey;
-                        }
+                        lastKey = response.LastKey ?? "";
                         maxKey = response.MaxKey ?? "";
                         db.RunInTransaction(() =>
                         {
@@ -133,7 +145,14 @@ namespace Infrastructure.Replication
                             }
                             foreach (var record in response.Records)
                             {
-                                db.InsertOrReplace(toRow(record));
+                                if (keyed)
+                                {
+                                    db.InsertOrReplace(toRow(record));
+                                }
+                                else
+                                {
+                                    db.Insert(toRow(record));
+                                }
                             }
                             status.LastKey = lastKey;
                             status.MaxKey = maxKey;

@@ -132,7 +132,7 @@ namespace Presentation.Activities.RetailPos
                     ReplaceDetailFragment(pluMenuFragment);
                 } else if (classType == typeof(RetailItemSearchActivity))
                 {
-                    var retailItemSearchFragment = RetailItemSearchFragment.NewInstance(tablet: false, mode: RetailItemSearch.RetailItemSearchFragment.RetailItemSearchMode.ItemSearch);
+                    var retailItemSearchFragment = RetailItemSearchFragment.NewInstance(hasBarcodeScanner: false, mode: RetailItemSearch.RetailItemSearchFragment.RetailItemSearchMode.ItemSearch);
                     retailItemSearchFragment.Arguments = intent.Extras;
                     ReplaceDetailFragment(retailItemSearchFragment);
                 }

@@ -6,7 +6,6 @@ using Android.Support.V4.App;
 using Android.Support.V4.Widget;
 using Android.Support.V7.Widget;
 using Android.Views;
-using MelriVik.Omni.Domain.DataModel.Base.BackOffice;
 using MelriVik.Omni.Domain.DataModel.Base.Retail;
 using MelriVik.Omni.Domain.DataModel.Base.Retail.SpecialCase;
 using MelriVik.Omni.Domain.DataModel.Pos.Barcodes;

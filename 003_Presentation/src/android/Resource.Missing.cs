@@ -207,6 +207,8 @@ namespace Presentation
             public const int viewPagerIndicator = 2131165770;
             public const int viewpager_log = 2131165771;
             public const int voidline = 2131165772;
+            public const int TenderLineNoTenderLines = 2131165773;
+            public const int RetailPosReturnPay = 2131165774;
         }
 
         public partial class Layout
@@ -403,6 +405,8 @@ namespace Presentation
             public const int waitingForTestConnection = 2131362389;
             public const int waitingForUnregister = 2131362390;
             public const int yes = 2131362391;
+            public const int Currency = 2131362392;
+            public const int LoyaltyContactOfferSelected = 2131362393;
         }
 
         public partial class Style

@@ -9,18 +9,22 @@ using Infrastructure.Replication;
 using MelriVik.Mobile.POS.Core.Infrastructure.Data.SQLite.Currencies;
 using MelriVik.Mobile.POS.Core.Infrastructure.Data.SQLite.DataImport;
 using MelriVik.Mobile.POS.Core.Infrastructure.Data.SQLite.DB;
+using MelriVik.Mobile.POS.Core.Infrastructure.Data.SQLite.Hospitality;
 using MelriVik.Mobile.POS.Core.Infrastructure.Data.SQLite.Items;
 using MelriVik.Mobile.POS.Core.Infrastructure.Data.SQLite.SystemSettings;
 using MelriVik.Mobile.POS.Core.Infrastructure.Data.SQLite.TenderTypes;
 using MelriVik.Mobile.POS.Core.Infrastructure.Data.SQLite.Terminals;
 using MelriVik.Mobile.POS.Core.Infrastructure.Data.SQLite.Transactions;
 using MelriVik.Mobile.POS.Core.Infrastructure.Data.SQLite.Users;
+using MelriVik.Omni.Domain.DataModel.Base.Retail;
 using MelriVik.Omni.Domain.DataModel.Base.Setup;
 using MelriVik.Omni.Domain.DataModel.Base.Setup.SpecialCase;
 using MelriVik.Omni.Domain.DataModel.Pos.Items.SpecialCase;
+using MelriVik.Omni.Domain.DataModel.Pos.Payments;
 using MelriVik.Omni.Domain.DataModel.Pos.TenderTypes;
 using MelriVik.Omni.Domain.DataModel.Pos.Transactions;
 using MelriVik.Omni.Domain.Services.Pos.Currencies;
+using MelriVik.Omni.Domain.Services.Pos.Hospitality;
 using MelriVik.Omni.Domain.Services.Pos.Items;
 using MelriVik.Omni.Domain.Services.Pos.TenderTypes;
 using MelriVik.Omni.Infrastructure.Data.Omniservice.Utils;
@@ -106,9 +110,26 @@ namespace Pos.Tests.Data
         }
 
         [Fact]
+        public void HospitalitySetupOfTheStore()
+        {
+            var hospitality = new HospitalityService(new HospitalityRepository(), null, new UserRepository());
+            var terminal = new TerminalRepository().GetTerminal(OmniFixture.TerminalId);
+            terminal.Staff = new Staff { Id = "102" };
+            Assert.Equal("DINEIN", hospitality.GetDefaultHospTypeId(terminal));
+            Assert.Equal("CS1", hospitality.GetHospType("TAKEAWAY", StoreId).ColorSetId);
+            Assert.Equal(new[] { "DINEIN" }, hospitality.GetHospTypes(StoreId, "DINE").Select(x => x.Id));
+            Assert.Equal("MAIN", hospitality.GetRestaurantMenuType(StoreId, "2").CodeOnPos);
+            Assert.Equal(3, hospitality.GetRestaurantMenuTypes(StoreId).Count);
+            Assert.Equal(2, hospitality.GetStandardTexts().Count);
+            Assert.NotNull(new HospitalityRepository().GetHospMainStatus("AS1", "TOPAY"));
+            Assert.Null(new HospitalityRepository().GetHospGuiStatus("CS1", "TOPAY"));
+        }
+
+        [Fact]
         public void IncrementalReplicationTakesChangesAndSendsTheOffLineQueue()
         {
-            DB.CreateTables(Path.Combine(Path.GetTempPath(), "pos-test-" + Guid.NewGuid().ToString("N") + ".db3"));
+            var databaseFile = Path.Combine(Path.GetTempPath(), "pos-test-" + Guid.NewGuid().ToString("N") + ".db3");
+            DB.CreateTables(databaseFile);
             var progress = new List<string>();
             new Main("").ReplicateAll(StoreId, OmniFixture.TerminalId, true, 4, progress.Add);
             Assert.Equal(new[] { "Item 4/10", "Item 8/10", "Item 10/10" }, progress.Where(x => x.StartsWith("Item ")));
@@ -128,6 +149,8 @@ namespace Pos.Tests.Data
                 var service = OmniFixture.NewService();
                 var transaction = service.CreateRetailTransaction(OmniFixture.LoggedInTerminal());
                 service.AddItemToRetailTransaction(transaction, items.GetRetailItemById("40000"), 1);
+                var cash = new TenderTypeService(new TenderTypeRepository()).GetTenderTypeByName(TenderTypeName.Cash, StoreId);
+                transaction.AddTenderLine(new Payment { Amount = new Money(8.9m, transaction.Terminal.Store.Currency), TenderType = cash });
                 var local = new TransactionRepository();
                 service.PostRetailTransactionLocally(local, new RemoteTerminalRepository(), new OffLineTransaction { RetailTransaction = transaction });
                 Assert.Equal(1, local.GetOffLineTransactonCount());
@@ -139,6 +162,7 @@ namespace Pos.Tests.Data
                 Assert.Single(new RemoteTransactionRepository().GetLatestTransactions(StoreId, OmniFixture.TerminalId, 10, true, true));
             }
             File.Delete(dataFile);
+            File.Delete(databaseFile);
         }
 
         private static int FreePort()

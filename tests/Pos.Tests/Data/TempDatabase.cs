@@ -11,11 +11,18 @@ namespace Pos.Tests.Data
     {
     }
 
-    public abstract class TempDatabase
+    public abstract class TempDatabase : IDisposable
     {
+        protected readonly string DatabaseFile = Path.Combine(Path.GetTempPath(), "pos-test-" + Guid.NewGuid().ToString("N") + ".db3");
+
         protected TempDatabase()
         {
-            DB.CreateTables(Path.Combine(Path.GetTempPath(), "pos-test-" + Guid.NewGuid().ToString("N") + ".db3"));
+            DB.CreateTables(DatabaseFile);
+        }
+
+        public void Dispose()
+        {
+            File.Delete(DatabaseFile);
         }
     }
 }

@@ -51,7 +51,8 @@ namespace Pos.Tests.Omni
         [Fact]
         public void MemberContactsAreFoundAndCreated()
         {
-            Assert.Equal(2, contacts.ContactSearch(default(ContactSearchType), "holm").Count);
+            Assert.Equal(2, contacts.ContactSearch(ContactSearchType.Name, "holm").Count);
+            Assert.Equal("Sara Lind", contacts.ContactSearch(ContactSearchType.Phone, "5551002").Single().Name);
             Assert.Equal("Sara Lind", contacts.ContactGetByCardId("10002").Name);
             Assert.Equal(2500m, contacts.ContactGetById("MC0001", 10).Account.PointBalance);
 

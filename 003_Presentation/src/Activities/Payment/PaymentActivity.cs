@@ -20,7 +20,7 @@ namespace Presentation.Activities.Payment
             if (bundle == null)
             {
                 var transaction = SupportFragmentManager.BeginTransaction();
-                transaction.Replace(ContentId, PaymentFragment.NewInstance());
+                transaction.Replace(ContentId, new PaymentFragment { Arguments = Intent.Extras });
                 transaction.Commit();
             }
         }

@@ -17,6 +17,7 @@ using Presentation.Models;
 using static Presentation.Utils.Utils.ViewPagerUtils;
 using Android.Support.V4.View;
 using Presentation.Activities.RetailPos;
+using ImageView = Android.Widget.ImageView;
 
 namespace Presentation.Activities.PluMenu
 {

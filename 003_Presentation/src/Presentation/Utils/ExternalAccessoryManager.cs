@@ -10,7 +10,6 @@ using MelriVik.Omni.Domain.DataModel.Pos.Log;
 using MelriVik.Omni.Domain.Services.Pos.Log;
 using MelriVik.Omni.GUIExtensions.Android.Dialog;
 using Presentation.Dialogs;
-using Presentation.Helpers;
 using System;
 using System.Threading.Tasks;
 

@@ -35,6 +35,11 @@ namespace Android.App
             get { return Device.WindowManager; }
         }
 
+        public MenuInflater MenuInflater
+        {
+            get { return new MenuInflater(this); }
+        }
+
         public ScreenOrientation RequestedOrientation { get; set; }
 
         public int TaskId
@@ -75,6 +80,11 @@ namespace Android.App
 
         protected virtual void OnActivityResult(int requestCode, [GeneratedEnum] Result resultCode, Intent data)
         {
+        }
+
+        public virtual bool OnCreateOptionsMenu(IMenu menu)
+        {
+            return true;
         }
 
         public virtual bool OnOptionsItemSelected(IMenuItem item)
@@ -204,6 +214,7 @@ namespace Android.App
 
         internal virtual void BuildMenu(Menu menu)
         {
+            OnCreateOptionsMenu(menu);
         }
 
         internal virtual bool PerformOptionsItemSelected(IMenuItem item)

@@ -22,6 +22,7 @@ namespace Android.App
     public static class Device
     {
         internal const string PackageName = "melrivik.omni.pos.android";
+        internal const string AndroidId = "3f8a2c61d04b97e5";
         private const int IdleTimeoutMs = 60000;
 
         private static readonly object Gate = new object();

@@ -8,6 +8,7 @@ namespace Android.Content
     public abstract class Context : Java.Lang.Object
     {
         public const string ActivityService = "activity";
+        public const string ConnectivityService = "connectivity";
 
         public Resources Resources
         {
@@ -41,7 +42,15 @@ namespace Android.Content
 
         public Java.Lang.Object GetSystemService(string name)
         {
-            return name == ActivityService ? new ActivityManager() : null;
+            switch (name)
+            {
+                case ActivityService:
+                    return new ActivityManager();
+                case ConnectivityService:
+                    return new Net.ConnectivityManager();
+                default:
+                    return null;
+            }
         }
 
         public Intent RegisterReceiver(BroadcastReceiver receiver, IntentFilter filter)

@@ -6,5 +6,16 @@ namespace Android.Graphics
         internal Bitmap()
         {
         }
+
+        public sealed class Config : Java.Lang.Object
+        {
+            private Config()
+            {
+            }
+
+            public static Config Argb8888 { get; } = new Config();
+
+            public static Config Rgb565 { get; } = new Config();
+        }
     }
 }

@@ -4,5 +4,6 @@ namespace Android.Graphics
     public class Rect : Java.Lang.Object
     {
         public int Top;
+        public int Bottom;
     }
 }

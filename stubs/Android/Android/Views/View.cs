@@ -57,6 +57,19 @@ namespace Android.Views
 
         public float Elevation { get; set; }
 
+        // The host measures nothing: sizes stay 0, as before a layout pass.
+        public int Width { get; }
+
+        public int Height { get; }
+
+        public float Alpha { get; set; } = 1;
+
+        public float ScaleX { get; set; } = 1;
+
+        public float ScaleY { get; set; } = 1;
+
+        public float TranslationX { get; set; }
+
         public IBinder WindowToken
         {
             get

@@ -2,5 +2,9 @@ namespace MelriVik.Omni.Domain.DataModel.Loyalty.Members
 {
     public enum ContactSearchType
     {
+        CardId,
+        Email,
+        Name,
+        Phone
     }
 }

@@ -12,6 +12,7 @@ namespace MelriVik.Omni.Domain.DataModel.Loyalty.Members
         public string FirstName { get; set; }
         public string Name { get; set; }
         public string Email { get; set; }
+        public string Phone { get; set; }
         public Card Card { get; set; }
         public Account Account { get; set; }
         public List<PublishedOffer> PublishedOffers { get; set; } = new List<PublishedOffer>();

@@ -15,8 +15,6 @@ using MelriVik.Omni.Domain.DataModel.Base;
 using MelriVik.Omni.Domain.DataModel.Base.Retail;
 using Presentation.Activities.Base;
 using Presentation.Activities.Customer;
-using Presentation.Activities.LineItem;
-using Presentation.Helpers;
 using Presentation.Models;
 using Presentation.Utils;
 using Presentation.Utils.Utils;
@@ -48,7 +46,7 @@ namespace Presentation.Activities.Numpad
 
                 // Insert the fragment by replacing any existing fragment
                 var ft = this.SupportFragmentManager.BeginTransaction();
-                ft.Replace(NumpadActivity.ContentId, fragment);
+                ft.Replace(this.ContentId, fragment);
                 ft.Commit();
             }
         }

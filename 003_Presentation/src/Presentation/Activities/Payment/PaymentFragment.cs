@@ -29,6 +29,7 @@ using Presentation.Utils;
 using Infrastructure.ExternalAccessory.ExternalAccessoryManagement;
 using Presentation.Utils.Utils;
 using Presentation.Views;
+using DecimalUtils = Presentation.Utils.Utils.DecimalUtils;
 
 namespace Presentation.Activities.Payment
 {

@@ -3,5 +3,6 @@ namespace Android.Content.Res
 {
     public class Configuration : Java.Lang.Object
     {
+        public Java.Util.Locale Locale { get; set; }
     }
 }

@@ -7,6 +7,8 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Xml.Linq;
+using Android.App;
+using Android.Util;
 
 namespace Android.Content.Res
 {
@@ -61,6 +63,24 @@ namespace Android.Content.Res
                     values[kind + "/" + (string)element.Attribute("name")] = element.Value;
                 }
             }
+        }
+
+        internal Configuration Configuration { get; private set; } = new Configuration();
+
+        public DisplayMetrics DisplayMetrics
+        {
+            get
+            {
+                var metrics = new DisplayMetrics();
+                Device.WindowManager.DefaultDisplay.GetMetrics(metrics);
+                return metrics;
+            }
+        }
+
+        // The app's values exist in one language (Resources/values), so the locale changes no text.
+        public void UpdateConfiguration(Configuration config, DisplayMetrics metrics)
+        {
+            Configuration = config;
         }
 
         public string GetString(int id)

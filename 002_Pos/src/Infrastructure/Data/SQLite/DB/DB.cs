@@ -2,6 +2,7 @@ using System;
 using MelriVik.Mobile.POS.Core.Infrastructure.Data.SQLite.Currencies;
 using MelriVik.Mobile.POS.Core.Infrastructure.Data.SQLite.DataImport;
 using MelriVik.Mobile.POS.Core.Infrastructure.Data.SQLite.Hints;
+using MelriVik.Mobile.POS.Core.Infrastructure.Data.SQLite.Hospitality;
 using MelriVik.Mobile.POS.Core.Infrastructure.Data.SQLite.Items;
 using MelriVik.Mobile.POS.Core.Infrastructure.Data.SQLite.SystemSettings;
 using MelriVik.Mobile.POS.Core.Infrastructure.Data.SQLite.TenderTypes;
@@ -22,7 +23,8 @@ namespace MelriVik.Mobile.POS.Core.Infrastructure.Data.SQLite.DB
             typeof(StoreRow), typeof(TerminalRow), typeof(StaffRow), typeof(CurrencyRow), typeof(CurrencyExchRateRow),
             typeof(StoreTenderTypeCurrencyRow), typeof(TenderTypeRow), typeof(StoreTenderTypeRow), typeof(TaxSetupRow),
             typeof(UnfinishedTransactionRow), typeof(TransactionHistoryRow), typeof(TenderHistoryRow), typeof(OffLineTransactionRow),
-            typeof(LogRow), typeof(HintRow), typeof(SystemSettingRow)
+            typeof(LogRow), typeof(HintRow), typeof(SystemSettingRow), typeof(HospTypeRow), typeof(RestaurantMenuTypeRow),
+            typeof(StaffStoreLinkRow), typeof(HospColorSetLineRow), typeof(HospActionSetLineRow), typeof(HospStandardTextRow)
         };
 
         // databaseFilePath: empty for the file in the app's data folder

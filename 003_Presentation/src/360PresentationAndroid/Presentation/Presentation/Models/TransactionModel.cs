@@ -25,7 +25,6 @@ using MelriVik.Omni.Domain.DataModel.Pos.TenderTypes.SpecialCase;
 using MelriVik.Omni.Domain.DataModel.Pos.Transactions;
 using MelriVik.Omni.Domain.DataModel.Pos.Transactions.Exceptions;
 using MelriVik.Omni.Domain.DataModel.Pos.Utils;
-using MelriVik.Omni.Domain.Services.Loyalty.Members;
 using MelriVik.Omni.Domain.Services.Pos.Currencies;
 using MelriVik.Omni.Domain.Services.Pos.Terminals;
 using MelriVik.Omni.Domain.Services.Pos.TenderTypes;

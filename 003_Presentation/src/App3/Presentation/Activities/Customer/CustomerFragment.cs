@@ -10,6 +10,7 @@ using Presentation.Views;
 using Android.OS;
 using Android.Views;
 using Android.Widget;
+using Environment = System.Environment;
 
 namespace Presentation.Activities.Customer
 {

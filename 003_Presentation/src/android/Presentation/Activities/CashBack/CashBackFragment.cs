@@ -24,7 +24,7 @@ namespace Presentation.Activities.CashBack
         {
             transactionModel = new TransactionModel(Activity, null);
 
-            Payment payment = transactionModel.CashBack(AppData.Transaction);
+            var payment = transactionModel.CashBack(AppData.Transaction);
 
             Money amount = new Money(System.Math.Abs(payment.Amount.Value), payment.Amount.Currency);
 

@@ -67,6 +67,7 @@ namespace Android.Support.V4.App
 
         internal override void BuildMenu(Menu menu)
         {
+            base.BuildMenu(menu);
             var inflater = new MenuInflater(this);
             List<Fragment> fragments = SupportFragmentManager.WithOptionsMenu();
             fragments.ForEach(f => f.OnCreateOptionsMenu(menu, inflater));

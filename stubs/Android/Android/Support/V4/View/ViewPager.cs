@@ -25,10 +25,9 @@ namespace Android.Support.V4.View
             set
             {
                 adapter = value;
-                CurrentItem = 0;
                 if (value != null && value.Count > 0)
                 {
-                    value.InstantiateItem(this, CurrentItem);
+                    ShowPage(0);
                 }
             }
         }
@@ -38,6 +37,12 @@ namespace Android.Support.V4.View
         public int OffscreenPageLimit { get; set; } = 1;
 
         internal IPageTransformer PageTransformer { get; private set; }
+
+        internal void ShowPage(int position)
+        {
+            CurrentItem = position;
+            adapter.InstantiateItem(this, position);
+        }
 
         public void SetPageTransformer(bool reverseDrawingOrder, IPageTransformer transformer)
         {

@@ -3,6 +3,7 @@
 using System.Collections.Generic;
 using System.Text;
 using Android.Content;
+using Android.Graphics;
 using Android.Util;
 using Android.Views;
 
@@ -12,6 +13,7 @@ namespace Android.Support.V7.Widget
     {
         private readonly List<ItemDecoration> itemDecorations = new List<ItemDecoration>();
         private readonly List<ViewHolder> rows = new List<ViewHolder>();
+        private readonly State state = new State();
         private Adapter adapter;
         private LayoutManager layoutManager;
         private bool rowsStale;
@@ -72,6 +74,7 @@ namespace Android.Support.V7.Widget
                 ViewHolder holder = adapter.OnCreateViewHolder(this, adapter.GetItemViewType(i));
                 holder.position = i;
                 adapter.OnBindViewHolder(holder, i);
+                itemDecorations.ForEach(d => d.GetItemOffsets(new Rect(), holder.ItemView, this, state));
                 rows.Add(holder);
                 AddView(holder.ItemView);
             }
@@ -143,6 +146,13 @@ namespace Android.Support.V7.Widget
         }
 
         public abstract class ItemDecoration : Java.Lang.Object
+        {
+            public virtual void GetItemOffsets(Rect outRect, View view, RecyclerView parent, State state)
+            {
+            }
+        }
+
+        public class State : Java.Lang.Object
         {
         }
     }

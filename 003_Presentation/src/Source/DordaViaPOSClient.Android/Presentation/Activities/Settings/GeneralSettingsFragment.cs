@@ -6,6 +6,7 @@ using Android.Views;
 using Android.Widget;
 using Java.Lang;
 using Presentation.Activities.Base;
+using Presentation.Utils;
 using Presentation.Utils.Utils;
 using Android.Support.V7.App;
 using Android.Support.V4.App;

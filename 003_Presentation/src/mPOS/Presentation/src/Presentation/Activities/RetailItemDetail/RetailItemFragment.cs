@@ -10,26 +10,21 @@ using Android.Support.V4.Content;
 using Android.Support.V4.Graphics.Drawable;
 using Android.Views;
 using Android.Widget;
-using MelriVik.Omni.Domain.DataModel.Base.Base;
 using MelriVik.Omni.Domain.DataModel.Base.Requests;
 using MelriVik.Omni.Domain.DataModel.Pos.Hints;
 using MelriVik.Omni.Domain.DataModel.Pos.Items;
-using MelriVik.Omni.Domain.DataModel.Pos.Payment;
 using MelriVik.Omni.Domain.DataModel.Pos.Transactions;
 using MelriVik.Omni.Domain.DataModel.Pos.Transactions.Discounts;
 using Infrastructure.ExternalAccessory.BarcodeScanner;
 using Presentation.Activities.Base;
 using Presentation.Activities.Numpad;
 using Presentation.Activities.RetailItemCrossSell;
-using Presentation.Activities.RetailItemLookup;
 using Presentation.Activities.RetailItemStock;
 using Presentation.Activities.RetailPos;
 using Presentation.Activities.SelectUnitOfMeasure;
 using Presentation.Models;
 using Presentation.Utils;
 using Presentation.Utils.Utils;
-using Presentation.Utils.Utils.Date;
-using Presentation.Utils.Utils.Decimal;
 using Presentation.Views;
 
 namespace Presentation.Activities.RetailItemDetail

@@ -1,0 +1,9 @@
+namespace Infrastructure.ExternalAccessory.BarcodeScanner
+{
+    public enum BarcodeType
+    {
+        Unknown,
+        ITEMBARCODE,
+        QrCode
+    }
+}

@@ -1,0 +1,8 @@
+namespace DordaVia.Infrastructure.ExternalAccessory.ExternalAccessoryManagement
+{
+    public enum ExternalAccessoryErrorCode
+    {
+        TimeoutOnWaitUntilServiceIsLinked,
+        TimeoutOnWaitingForResponse
+    }
+}

@@ -1,0 +1,8 @@
+namespace Infrastructure.ExternalAccessory.EFT
+{
+    public enum PaymentTransactionType
+    {
+        Sale,
+        Void
+    }
+}

@@ -1,0 +1,6 @@
+namespace Infrastructure.ExternalAccessory.EFT
+{
+    public class VoidResponse : PaymentResponse
+    {
+    }
+}

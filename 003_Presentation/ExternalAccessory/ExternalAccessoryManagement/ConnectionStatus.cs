@@ -1,0 +1,8 @@
+namespace Infrastructure.ExternalAccessory.ExternalAccessoryManagement
+{
+    public enum ConnectionStatus
+    {
+        OK,
+        NotRegistered
+    }
+}
