@@ -30,7 +30,9 @@ namespace Pos.Tests.Domain
             return Prices.TryGetValue(itemId, out var price) ? price : 0;
         }
 
-        public Dictionary<string, string> GetTaxSetup() => new Dictionary<string, string>();
+        public Dictionary<string, string> TaxSetup { get; } = new Dictionary<string, string>();
+
+        public Dictionary<string, string> GetTaxSetup() => TaxSetup;
         public void SaveUnfinishedTransaction(RetailTransaction transaction) => throw new NotImplementedException();
         public void DeleteUnfinishedTransaction(string id, ILocalServiceContext context = null) => throw new NotImplementedException();
         public RetailTransaction GetFirstUnfinishedTransaction(ILocalServiceContext context = null) => throw new NotImplementedException();

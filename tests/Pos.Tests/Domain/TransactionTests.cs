@@ -20,38 +20,11 @@ namespace Pos.Tests.Domain
     public class TransactionTests
     {
         // Prices include 25 % VAT: item A costs 10.00 (2.00 tax), item B 25.00 (5.00 tax)
-        private class FakeLocalTransactionRepository : ILocalTransactionRepository
+        private static readonly PriceTableRepository Repository = new PriceTableRepository
         {
-            public decimal GetItemPrice(string storeId, string itemId, string variantId, string uomId, string customerDiscountGroup, string loyaltySchemeCode)
-            {
-                return itemId == "A" ? 10m : 25m;
-            }
-
-            public Dictionary<string, string> GetTaxSetup()
-            {
-                return new Dictionary<string, string> { { string.Empty, "25" } };
-            }
-
-            public void SaveUnfinishedTransaction(RetailTransaction transaction) => throw new NotImplementedException();
-            public void DeleteUnfinishedTransaction(string id, ILocalServiceContext context = null) => throw new NotImplementedException();
-            public RetailTransaction GetFirstUnfinishedTransaction(ILocalServiceContext context = null) => throw new NotImplementedException();
-            public void SaveToTransactionHistory(RetailTransaction transaction) => throw new NotImplementedException();
-            public void DeleteTransactionHistory() => throw new NotImplementedException();
-            public List<TransactionHistoryDTO> GetTransactionHistory() => throw new NotImplementedException();
-            public void SaveTenderLineToTenderHistory(string retailTransactionId, PaymentLine tenderLine) => throw new NotImplementedException();
-            public void RemoveTenderLineFromTenderHistory(string retailTransactionId, PaymentLine tenderLine) => throw new NotImplementedException();
-            public void DeleteTenderHistory() => throw new NotImplementedException();
-            public List<TenderHistoryDTO> GetTenderHistory() => throw new NotImplementedException();
-            public OffLineTransaction GetFirstOffLineTransaction(bool recursive, ILocalServiceContext context = null) => throw new NotImplementedException();
-            public long GetOffLineTransactonCount(ILocalServiceContext context = null) => throw new NotImplementedException();
-            public void DeleteOffLineTransaction(string id, bool recursive, ILocalServiceContext context = null) => throw new NotImplementedException();
-            public void PostOffLineTransaction(OffLineTransaction transaction) => throw new NotImplementedException();
-            public void UpdateTransactionEmail(RetailTransaction transaction, string email, ILocalServiceContext context = null) => throw new NotImplementedException();
-            public void MarkOffLineTransactionEmailAsSent(string transactionID, ILocalServiceContext context = null) => throw new NotImplementedException();
-            public void MarkOffLineTransactionAsPosted(string transactionID, string newID, string newTransactionNumber, ILocalServiceContext context = null) => throw new NotImplementedException();
-        }
-
-        private static readonly FakeLocalTransactionRepository Repository = new FakeLocalTransactionRepository();
+            Prices = { { "A", 10m }, { "B", 25m } },
+            TaxSetup = { { string.Empty, "25" } }
+        };
         private static readonly TenderType Cash = new TenderType { Id = "1", ChangeTenderType = new TenderType { Id = "1" } };
         private readonly TransactionService service = new TransactionService(Repository, Repository, null, null, null, null, null);
 
