@@ -59,7 +59,11 @@ namespace OmniServer
         public List<ReplHospStatusSetLine> HospColorSetLines { get; set; }
         public List<HospType> HospTypes { get; set; }
         public List<RestaurantMenuType> RestaurantMenuTypes { get; set; }
+        // Status "1" is a free table; main and colour status move together
         public List<HospDiningTable> DiningTables { get; set; }
+        // Hospitality type id -> the ids of its dining tables
+        public Dictionary<string, List<string>> DiningAreas { get; set; }
+        public List<DiningTableStep> DiningTableSteps { get; set; }
 
         public static ServerData Load(string file)
         {
@@ -105,5 +109,13 @@ namespace OmniServer
         public string VariantId { get; set; }
         public string StoreId { get; set; }
         public string Color { get; set; }
+    }
+
+    // A dining-table action takes a table of one main status to another
+    public class DiningTableStep
+    {
+        public string ActionId { get; set; }
+        public string From { get; set; }
+        public string To { get; set; }
     }
 }

@@ -1,11 +1,13 @@
 // Stands in for the back-office Omni web service: transaction calculation (prices, service discounts, tax,
 // totals, balance), posting to the journal with receipt numbers, refunds from the journal, suspending and
-// resuming, hospitality orders, and the journal look-ups.
+// resuming, hospitality orders and dining tables, and the journal look-ups.
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using MelriVik.Omni.Domain.DataModel.Base.Retail;
+using MelriVik.Omni.Domain.DataModel.Base.Setup;
 using MelriVik.Omni.Domain.DataModel.Loyalty.Transactions;
+using MelriVik.Omni.Domain.DataModel.Pos.Hospitality;
 using MelriVik.Omni.Domain.DataModel.Pos.Items;
 using MelriVik.Omni.Domain.DataModel.Pos.Transactions;
 using MelriVik.Omni.Domain.DataModel.Pos.Transactions.Calculators.Price;
@@ -17,6 +19,7 @@ namespace OmniServer
     public partial class Server
     {
         private const string PointsCurrency = "LOY";
+        private const string FreeTable = "1";
         private readonly List<RetailTransaction> journal = new List<RetailTransaction>();
         private readonly Dictionary<string, string> lastReceipts = new Dictionary<string, string>();
         private readonly Dictionary<string, RetailTransaction> suspended = new Dictionary<string, RetailTransaction>();
@@ -68,6 +71,33 @@ namespace OmniServer
                 return new HospTransactionActionResult { Transaction = Calculate(split) };
             };
             functions["HospTransactionSuspend"] = a => new HospTransactionActionResult { Transaction = (HospTransaction)Suspend(Arg<HospTransaction>(a, "hospTransaction"), Text(a, "identifier")) };
+
+            functions["DiningTablesGetByHospType"] = a => (data.DiningAreas.ContainsKey(Text(a, "hospTypeId")) ? data.DiningAreas[Text(a, "hospTypeId")] : new List<string>())
+                .Select(id => data.DiningTables.First(x => x.Id == id)).ToList();
+            // The action goes from the status the terminal saw; a table seated gets the covers and the staff as owner, a table freed loses them
+            functions["DiningTableChangeAction"] = a =>
+            {
+                var request = Arg<DiningTableActionRequest>(a, "arg");
+                var table = data.DiningTables.Find(x => x.Id == request.DiningTableId.ToString()) ?? throw NotFound("DiningTable", request.DiningTableId.ToString());
+                if (table.MainStatusId != request.MainStatus.ToString())
+                {
+                    throw new Fault("DiningTableStatusChanged", "Table " + table.Id + " now has status " + table.MainStatusId);
+                }
+                var step = data.DiningTableSteps.Find(x => x.ActionId == request.ActionCode && x.From == table.MainStatusId)
+                    ?? throw new Fault("DiningTableActionNotAllowed", "Action " + request.ActionCode + " is not allowed on table " + table.Id);
+                table.MainStatusId = table.GuiStatusId = step.To;
+                if (step.To == FreeTable)
+                {
+                    table.NumberOfCovers = 0;
+                    table.Owner = new Staff { Id = string.Empty };
+                }
+                else if (request.CoverNumber > 0)
+                {
+                    table.NumberOfCovers = request.CoverNumber;
+                    table.Owner = new Staff { Id = request.StaffId };
+                }
+                return table;
+            };
 
             // The service journals the sales of mobile POS terminals
             functions["TransactionGetLatest"] = a => journal

@@ -121,7 +121,7 @@ namespace Pos.Tests.Data
             Assert.Equal("MAIN", hospitality.GetRestaurantMenuType(StoreId, "2").CodeOnPos);
             Assert.Equal(3, hospitality.GetRestaurantMenuTypes(StoreId).Count);
             Assert.Equal(2, hospitality.GetStandardTexts().Count);
-            Assert.NotNull(new HospitalityRepository().GetHospMainStatus("AS1", "TOPAY"));
+            Assert.NotNull(new HospitalityRepository().GetHospMainStatus("AS1", "3"));
             Assert.Null(new HospitalityRepository().GetHospGuiStatus("CS1", "TOPAY"));
         }
 
