@@ -11,7 +11,7 @@ namespace Plugin.Settings
     {
         private static ISettings current;
 
-        public static string SettingsFolder { get; set; } = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
+        public static string SettingsFolder { get; set; } = Environment.GetFolderPath(Environment.SpecialFolder.UserProfile);
 
         public static ISettings Current
         {

@@ -11,10 +11,10 @@ namespace Infrastructure.ExternalAccessory.Verifone.Point
 {
     public class EAManagement : IEAManagement
     {
-        private static readonly VerifonePoint Settings = new VerifonePoint();
         private static bool registered;
 
         private readonly ILogger logger;
+        private readonly VerifonePoint settings = new VerifonePoint();
 
         public EAManagement(ILogger logger)
         {
@@ -23,24 +23,19 @@ namespace Infrastructure.ExternalAccessory.Verifone.Point
 
         public VerifonePoint VerifonePoint
         {
-            get { return Settings; }
-        }
-
-        internal static bool Registered
-        {
-            get { return registered; }
+            get { return settings; }
         }
 
         public async Task<bool> RegisterDeviceAsync(Action<string> pinCodeReceived)
         {
-            if (string.IsNullOrEmpty(Settings.IPAddress) || Settings.MainPort <= 0)
+            if (string.IsNullOrEmpty(settings.IPAddress) || settings.MainPort <= 0)
             {
                 await logger.Log(LogLevel.Error, LogType.Integration, "Verifone Point: no address to register with");
                 return false;
             }
             pinCodeReceived(new Random().Next(1000, 10000).ToString());
             registered = true;
-            await logger.Log(LogLevel.Information, LogType.Integration, "Verifone Point registered at " + Settings.IPAddress + ":" + Settings.MainPort);
+            await logger.Log(LogLevel.Information, LogType.Integration, "Verifone Point registered at " + settings.IPAddress + ":" + settings.MainPort);
             return true;
         }
 

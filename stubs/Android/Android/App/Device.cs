@@ -53,6 +53,12 @@ namespace Android.App
 
         public static string PendingBarcode { get; set; }
 
+        // The last intent started that names no activity (another app's, e.g. a share through its chooser).
+        public static Intent LastExternalIntent { get; private set; }
+
+        // Packages of other apps installed on the device (the app itself always is).
+        public static ISet<string> InstalledPackages { get; } = new HashSet<string>();
+
         // The hardware scanner's DataWedge profile: the broadcast action and extra a scan is sent with.
         public static string ScannerAction { get; set; }
 
@@ -101,6 +107,7 @@ namespace Android.App
             Preferences.Clear();
             Overlays.Clear();
             PendingBarcode = null;
+            LastExternalIntent = null;
             operations = 0;
             DataFolder = Path.GetFullPath(dataFolder);
             Directory.CreateDirectory(DataFolder);
@@ -345,7 +352,14 @@ namespace Android.App
             if (menu == null)
             {
                 menu = activity.menu = new Menu();
-                Run(() => activity.BuildMenu(menu));
+                if (onUiThread)
+                {
+                    activity.BuildMenu(menu);
+                }
+                else
+                {
+                    Run(() => activity.BuildMenu(menu));
+                }
             }
             return menu;
         }
@@ -360,6 +374,7 @@ namespace Android.App
             Type type = intent.Component;
             if (type == null)
             {
+                LastExternalIntent = intent;
                 return;
             }
             if ((intent.Flags & ActivityFlags.ClearTop) != 0)

@@ -1,5 +1,6 @@
 // Stand-in for the Android host (Xamarin.Android): android.content.Intent. An explicit intent names its activity class.
 using System;
+using System.Linq;
 using Android.OS;
 
 namespace Android.Content
@@ -13,6 +14,7 @@ namespace Android.Content
         public const string ExtraStream = "android.intent.extra.STREAM";
 
         private Bundle extras;
+        private string type;
 
         public Intent()
         {
@@ -36,7 +38,7 @@ namespace Android.Content
 
         public static Intent CreateChooser(Intent target, string title)
         {
-            return new Intent("android.intent.action.CHOOSER");
+            return new Intent("android.intent.action.CHOOSER").PutExtra("android.intent.extra.INTENT", target).PutExtra("android.intent.extra.TITLE", title);
         }
 
         public Intent SetClass(Context packageContext, Type type)
@@ -58,6 +60,7 @@ namespace Android.Content
 
         public Intent SetType(string type)
         {
+            this.type = type;
             return this;
         }
 
@@ -88,6 +91,13 @@ namespace Android.Content
                 Put(pair.Key, pair.Value);
             }
             return this;
+        }
+
+        // As Android writes it, with the extras: Intent { act=... typ=... extras={name=value, ...} }
+        public override string ToString()
+        {
+            return "Intent { act=" + Action + (type == null ? "" : " typ=" + type)
+                + (extras == null ? "" : " extras={" + string.Join(", ", extras.Values.Select(x => x.Key + "=" + x.Value)) + "}") + " }";
         }
 
         private Intent Put(string name, object value)

@@ -1,4 +1,5 @@
-// Stand-in for the Android host (Xamarin.Android): android.content.pm.PackageManager. Only the app itself is installed.
+// Stand-in for the Android host (Xamarin.Android): android.content.pm.PackageManager. Installed are the app itself
+// and Device.InstalledPackages; another app's launch intent names no activity here (that app is not run).
 using System;
 using Android.App;
 
@@ -12,12 +13,16 @@ namespace Android.Content.PM
 
         public Intent GetLaunchIntentForPackage(string packageName)
         {
-            return packageName == Device.PackageName ? new Intent().SetClass(null, Device.LauncherType) : null;
+            if (packageName == Device.PackageName)
+            {
+                return new Intent().SetClass(null, Device.LauncherType);
+            }
+            return Device.InstalledPackages.Contains(packageName) ? new Intent("android.intent.action.MAIN") : null;
         }
 
         public PackageInfo GetPackageInfo(string packageName, PackageInfoFlags flags)
         {
-            if (packageName != Device.PackageName)
+            if (packageName != Device.PackageName && !Device.InstalledPackages.Contains(packageName))
             {
                 throw new NameNotFoundException(packageName);
             }

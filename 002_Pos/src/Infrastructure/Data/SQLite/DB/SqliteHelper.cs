@@ -6,7 +6,8 @@ namespace MelriVik.Mobile.POS.Core.Infrastructure.Data.SQLite.DB
 {
     public static class SqliteHelper
     {
-        public static string DatabaseFilePath { get; set; } = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "MelriVikMobilePos.db3");
+        // In the app's home folder (Personal would be ~/Documents here, empty when it does not exist)
+        public static string DatabaseFilePath { get; set; } = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "MelriVikMobilePos.db3");
 
         // One connection per call: replication writes while the screens read from other threads
         public static SQLiteConnection GetConnection()

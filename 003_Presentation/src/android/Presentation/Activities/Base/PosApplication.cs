@@ -60,6 +60,7 @@ namespace Presentation.Activities.Base
             }
 
             replicationTimer.Interval = frequency * 1000 * 60;
+            replicationTimer.Elapsed -= ReplicationTimerOnElapsed;
             replicationTimer.Elapsed += ReplicationTimerOnElapsed;
             replicationTimer.Start();
         }

@@ -1,5 +1,6 @@
 // Stand-in for the Android host (Xamarin.Android): android.support.v4.view.ViewPager. It shows the current page,
 // which it asks its adapter for when the adapter is set.
+using System.Linq;
 using System.Text;
 using Android.Content;
 using Android.Util;
@@ -25,6 +26,11 @@ namespace Android.Support.V4.View
             set
             {
                 adapter = value;
+                // A TabLayout inside the pager (a decor view) sets itself up with it, as on Android
+                foreach (Design.Widget.TabLayout tabs in children.OfType<Design.Widget.TabLayout>())
+                {
+                    tabs.SetupWithViewPager(this);
+                }
                 if (value != null && value.Count > 0)
                 {
                     ShowPage(0);
