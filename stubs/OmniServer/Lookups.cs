@@ -67,6 +67,7 @@ namespace OmniServer
                 contact.Id = "MC" + (data.Contacts.Count + 1).ToString("D4");
                 contact.Card = new Card { Id = (data.Contacts.Select(x => long.Parse(x.Card.Id)).DefaultIfEmpty(10000).Max() + 1).ToString() };
                 contact.Account = new Account();
+                contact.Name = string.IsNullOrEmpty(contact.Name) ? contact.FirstName : contact.Name;
                 data.Contacts.Add(contact);
                 return ContactReply(contact);
             };

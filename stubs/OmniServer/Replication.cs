@@ -14,6 +14,7 @@ using MelriVik.Omni.Domain.DataModel.Pos.Hospitality;
 using MelriVik.Omni.Domain.DataModel.Pos.Items;
 using MelriVik.Omni.Domain.DataModel.Pos.Replication;
 using MelriVik.Omni.Domain.DataModel.Pos.TenderTypes;
+using Newtonsoft.Json.Linq;
 
 namespace OmniServer
 {
@@ -44,7 +45,7 @@ namespace OmniServer
             Repl<ReplTenderTypeResponse, TenderType>("ReplicateTenderType", s => data.TenderTypes);
             Repl<ReplStoreTenderTypeResponse, ReplStoreTenderType>("ReplicateStoreTenderTypes", s => data.StoreTenderTypes.Where(x => Matches(x.StoreId, s)));
             Repl<ReplStoreTenderTypeCurrencyResponse, StoreTenderTypeCurrency>("ReplicateStoreTenderTypeCurrency", s => data.StoreTenderTypeCurrencies.Where(x => Matches(x.StoreId, s)));
-            Repl<ReplPluResponse, PLUMenuRetailItem>("ReplicatePlu", s => data.Plu);
+            Repl<ReplPluResponse, PLUMenuRetailItem>("ReplicatePlu", s => data.Plu.Select(PluButton));
             Repl<ReplHospActionResponse, HospAction>("ReplicateHospAction", s => data.HospActions);
             Repl<ReplHospDiningTblMainStatusResponse, HospMainStatus>("ReplicateHospDiningTblMainStatus", s => data.HospMainStatuses);
             Repl<ReplHospStandardTextResponse, HospStandardText>("ReplicateHospStandardText", s => data.HospStandardTexts);
@@ -62,6 +63,18 @@ namespace OmniServer
                 Arg<ReplicateTransaction>(a, "list").Transactions.ForEach(x => Post(x, false));
                 return true;
             };
+        }
+
+        // A PLU button: its item with the item's picture (96 x 96)
+        private PLUMenuRetailItem PluButton(PLUMenuRetailItem plu)
+        {
+            var image = data.Images.Find(x => x.ItemId == plu.Item.Id && x.VariantId == null);
+            var item = new RetailItem { Id = plu.Item.Id, Description = plu.Item.Description };
+            if (image != null)
+            {
+                item.Images.Add(Draw(image, image.Id, JObject.Parse("{\"imageSize\": {\"Width\": 96, \"Height\": 96}}")));
+            }
+            return new PLUMenuRetailItem { PageId = plu.PageId, PageIndex = plu.PageIndex, Item = item };
         }
 
         private void Repl<TResponse, T>(string function, Func<string, IEnumerable<T>> table) where TResponse : ReplResponse<T>, new()

@@ -15,8 +15,13 @@ namespace OmniServer
 {
     public partial class Server : IDisposable
     {
-        // As the client: objects keep their runtime type where it differs from the declared one
-        public static readonly JsonSerializerSettings Json = new JsonSerializerSettings { TypeNameHandling = TypeNameHandling.Auto };
+        // As the client: objects keep their runtime type where it differs from the declared one; whole decimals
+        // are written as the service writes them (1, not 1.0)
+        public static readonly JsonSerializerSettings Json = new JsonSerializerSettings
+        {
+            TypeNameHandling = TypeNameHandling.Auto,
+            Converters = { new PlainDecimalConverter() }
+        };
         private static readonly JsonSerializer serializer = JsonSerializer.Create(Json);
 
         private readonly Dictionary<string, Func<JObject, object>> functions = new Dictionary<string, Func<JObject, object>>();
@@ -142,5 +147,21 @@ namespace OmniServer
 
         public string FaultCode { get; }
         public int Status { get; }
+    }
+
+    internal class PlainDecimalConverter : JsonConverter<decimal>
+    {
+        public override bool CanRead => false;
+
+        public override void WriteJson(JsonWriter writer, decimal value, JsonSerializer serializer)
+        {
+            var whole = decimal.Truncate(value);
+            writer.WriteRawValue((value == whole ? whole : value).ToString(System.Globalization.CultureInfo.InvariantCulture));
+        }
+
+        public override decimal ReadJson(JsonReader reader, Type objectType, decimal existingValue, bool hasExistingValue, JsonSerializer serializer)
+        {
+            throw new NotSupportedException();
+        }
     }
 }

@@ -45,7 +45,7 @@ namespace Infrastructure.Replication
             this.progress = progress;
 
             Replicate((b, f, l, m) => repository.ReplicateItems(storeId, b, f, l, m),
-                x => new ItemRow { Id = x.Id, Description = x.Description, Detail = x.Detail, UnitOfMeasureId = x.UnitOfMeasure?.Id });
+                x => new ItemRow { Id = x.Id, Description = x.Description, Detail = x.Detail, UnitOfMeasureId = x.UnitOfMeasure?.Id, CrossSellingExists = x.CrossSellingExists });
             Replicate((b, f, l, m) => repository.ReplicateItemUnitOfMeasures(storeId, terminalId, b, f, l, m),
                 x => new ItemUnitOfMeasureRow { Key = Key(x.ItemId, x.Id), ItemId = x.ItemId, Id = x.Id });
             Replicate((b, f, l, m) => repository.ReplicateUnitOfMeasure(b, f, l, m),
@@ -66,7 +66,7 @@ namespace Infrastructure.Replication
                     CustomerDiscountGroup = x.CustomerDiscountGroup ?? "", LoyaltySchemeCode = x.LoyaltySchemeCode ?? "", UnitPrice = x.UnitPrice
                 });
             Replicate((b, f, l, m) => repository.ReplicatePlu(storeId, b, f, l, m),
-                x => new PluRow { Key = Key(x.PageId.ToString(), x.PageIndex.ToString()), PageId = x.PageId, PageIndex = x.PageIndex, ItemId = x.Item?.Id });
+                x => new PluRow { Key = Key(x.PageId.ToString(), x.PageIndex.ToString()), PageId = x.PageId, PageIndex = x.PageIndex, ItemId = x.Item?.Id, Image = x.Item?.Images?.Count > 0 ? x.Item.Images[0].Image : null });
             Replicate((b, f, l, m) => repository.ReplicateTaxSetup(b, f, l, m),
                 x => new TaxSetupRow { ItemId = x.ItemId ?? "", TaxPercent = x.TaxPercent });
             Replicate((b, f, l, m) => repository.ReplicateStaff(storeId, b, f, l, m),

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Threading;
 using Android.App;
 using MelriVik.Mobile.POS.Core.Infrastructure.Data.SQLite.DB;
@@ -39,6 +40,8 @@ namespace Pos.Tests.App
             AppData.InitialReplicationDone = false;
             AppData.Terminal = null;
             AppData.Transaction = null;
+            // Screens of an earlier test in this process still listen to the scanner (a new process would not)
+            typeof(AppData).GetField("barcodeScanned", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             Device.InstalledPackages.Clear();
             // As the settings screen leaves them
             Preferences("Url=" + Uri.EscapeDataString(Url), "StoreId=S0001", "TerminalId=P0032", "SettingsAreShown=" + (settingsShown ? "true" : "false"));

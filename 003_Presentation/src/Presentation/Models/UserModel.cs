@@ -31,6 +31,8 @@ namespace Presentation.Models
                 else
                 {
                     PreferenceUtils.SetString(Context, "StaffLoggedIn", staff.Id);
+                    // A sale left unfinished (auto log-off, a crash) comes back: the home screen re-opens it
+                    AppData.Transaction = new TransactionModel(Context).LoadUnconcludedTransaction();
                 }
             }
             catch (Exception ex)

@@ -49,7 +49,7 @@ namespace Android.App
 
         public string Title
         {
-            get { return title ?? GetType().GetCustomAttribute<ActivityAttribute>()?.Label ?? GetType().Name; }
+            get { return title ?? Device.Resources.ResolveText(GetType().GetCustomAttribute<ActivityAttribute>()?.Label) ?? GetType().Name; }
             set { title = value; }
         }
 

@@ -1,3 +1,4 @@
+using System.Linq;
 using Android.App;
 using Android.Content;
 using Android.Content.PM;
@@ -7,6 +8,7 @@ using Android.Views;
 using Android.Widget;
 using MelriVik.Omni.Domain.DataModel.Base.Retail;
 using MelriVik.Omni.Domain.DataModel.Loyalty.Members;
+using MelriVik.Omni.Domain.DataModel.Loyalty.Transactions;
 using Presentation.Activities.Base;
 using Presentation.Activities.RetailPos;
 using Presentation.Adapters;
@@ -17,7 +19,7 @@ using Presentation.Views;
 
 namespace Presentation.Activities.LoyaltyContact
 {
-    // A loyalty contact's card: name, email, points and offers; adds the contact to the sale or removes it.
+    // A loyalty contact's card: name, email, points, offers and past transactions; adds the contact to the sale or removes it.
     // The contact is the one handed over in AppData.ActivityData, else the one with the card id given, else the sale's.
     [Activity(ConfigurationChanges = ConfigChanges.Orientation | ConfigChanges.ScreenSize)]
     public class LoyaltyContactActivity : PosActivity, View.IOnClickListener
@@ -25,6 +27,7 @@ namespace Presentation.Activities.LoyaltyContact
         private TransactionModel transactionModel;
         private MemberContact contact;
         private ItemListAdapter<PublishedOffer> offersAdapter;
+        private ItemListAdapter<LoyTransaction> transactionsAdapter;
 
         protected override void OnCreate(Bundle bundle)
         {
@@ -46,6 +49,14 @@ namespace Presentation.Activities.LoyaltyContact
             var offers = FindViewById<RecyclerView>(Resource.Id.LoyaltyContactOfferAndCouponList);
             offers.SetLayoutManager(new LinearLayoutManager(this));
             offers.SetAdapter(offersAdapter);
+            transactionsAdapter = new ItemListAdapter<LoyTransaction>(Resource.Layout.LoyaltyContactTransactionItem, (row, transaction) =>
+            {
+                row.FindViewById<TextView>(Resource.Id.LoyaltyContactTransactionItemTitle).Text = transaction.ReceiptNumber;
+                row.FindViewById<TextView>(Resource.Id.LoyaltyContactTransactionItemSubtitle).Text = string.Join(", ", transaction.SaleLines.Select(x => x.ItemDescription));
+            }, null);
+            var transactions = FindViewById<RecyclerView>(Resource.Id.LoyaltyContactTransactionList);
+            transactions.SetLayoutManager(new LinearLayoutManager(this));
+            transactions.SetAdapter(transactionsAdapter);
             FindViewById(Resource.Id.LoyaltyContactDetailAddToTransaction).SetOnClickListener(this);
 
             LoadContact();
@@ -83,6 +94,12 @@ namespace Presentation.Activities.LoyaltyContact
                 ? Resource.String.LoyaltyContactRemoveFromTransaction
                 : Resource.String.LoyaltyContactAddToTransaction);
             offersAdapter.SetItems(contact.PublishedOffers);
+
+            var history = await transactionModel.TransactionSearch(contact.Card.Id);
+            if (history != null)
+            {
+                transactionsAdapter.SetItems(history);
+            }
         }
 
         private bool IsInTransaction

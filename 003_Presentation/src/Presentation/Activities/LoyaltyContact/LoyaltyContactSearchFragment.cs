@@ -7,6 +7,7 @@ using Android.Widget;
 using Infrastructure.ExternalAccessory.BarcodeScanner;
 using MelriVik.Omni.Domain.DataModel.Loyalty.Members;
 using Presentation.Activities.Base;
+using Presentation.Activities.LoyaltyContactCreate;
 using Presentation.Adapters;
 using Presentation.Models;
 using Presentation.Utils;
@@ -16,6 +17,7 @@ using SearchView = Android.Support.V7.Widget.SearchView;
 namespace Presentation.Activities.LoyaltyContact
 {
     // Finds loyalty contacts by card id, email, name or phone, or by a scanned card; a pick opens the contact.
+    // The menu creates a new member.
     public class LoyaltyContactSearchFragment : PosFragment, SearchView.IOnQueryTextListener
     {
         private readonly List<ContactSearchType> searchTypes = new List<ContactSearchType>
@@ -31,6 +33,7 @@ namespace Presentation.Activities.LoyaltyContact
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
             HasBarcodeScanner = true;
+            HasOptionsMenu = true;
             loyaltyContactModel = new LoyaltyContactModel(Activity);
             var view = ViewUtils.Inflate(inflater, Resource.Layout.LoyaltyContactSearchScreen, null);
 
@@ -84,6 +87,24 @@ namespace Presentation.Activities.LoyaltyContact
             {
                 adapter.SetItems(contacts);
             }
+        }
+
+        public override void OnCreateOptionsMenu(IMenu menu, MenuInflater inflater)
+        {
+            inflater.Inflate(Resource.Menu.CreateLoyaltyContactMenu, menu);
+            base.OnCreateOptionsMenu(menu, inflater);
+        }
+
+        public override bool OnOptionsItemSelected(IMenuItem item)
+        {
+            if (item.ItemId != Resource.Id.MenuViewCreateLoyaltyContact)
+            {
+                return base.OnOptionsItemSelected(item);
+            }
+            var intent = new Intent();
+            intent.SetClass(Activity, typeof(LoyaltyContactCreateActivity));
+            StartActivity(intent);
+            return true;
         }
 
         protected override void BarcodeScanned(string code, BarcodeType type)

@@ -165,6 +165,7 @@ namespace Presentation.Activities.Payment
             if (AppData.Transaction.CouldHaveLostPaymentData)
             {
                 await this.transactionModel.RecoverLostTransactionDataAsync();
+                this.DisplayTransaction();
             }
 
             if (AppData.Transaction.IsDirty)
@@ -397,7 +398,7 @@ namespace Presentation.Activities.Payment
                             signatureDialog.SetClass(base.Activity, typeof(SignaturePadActivity));
                             StartActivityForResult(signatureDialog, SignatureResultCode);
                         }
-                        else if (paymentSettingsType == ExternalAccessoryType.Embedded)
+                        else
                         {
                             ValidateTransactionStatus();
                         }
@@ -540,9 +541,10 @@ namespace Presentation.Activities.Payment
             editTextDialog.SetMessage(Resource.String.EmailReceiptPrompt);
             editTextDialog.SetPositiveButton(Resource.String.ButtonOk);
             editTextDialog.SetNegativeButton(Resource.String.Cancel);
+            editTextDialog.EditText.Text = email;
             var result = await editTextDialog.Show();
 
-            if (result == AsyncDialog.PosDialogResult.Negative)
+            if (result == AsyncDialog.PosDialogResult.Positive)
             {
                 if (await transactionModel.EmailReceipt(editTextDialog.EditText.Text, AppData.Transaction))
                 {

@@ -76,7 +76,12 @@ namespace MelriVik.Mobile.POS.Core.Infrastructure.Data.SQLite.Items
                     var row = db.Find<ItemRow>(plu.ItemId);
                     if (row != null)
                     {
-                        result.Add(new PLUMenuRetailItem { PageId = plu.PageId, PageIndex = plu.PageIndex, Item = ToRetailItem(db, row, row.UnitOfMeasureId) });
+                        var item = ToRetailItem(db, row, row.UnitOfMeasureId);
+                        if (!string.IsNullOrEmpty(plu.Image))
+                        {
+                            item.Images.Add(new ImageView { Image = plu.Image });
+                        }
+                        result.Add(new PLUMenuRetailItem { PageId = plu.PageId, PageIndex = plu.PageIndex, Item = item });
                     }
                 }
                 return result;
@@ -131,6 +136,7 @@ namespace MelriVik.Mobile.POS.Core.Infrastructure.Data.SQLite.Items
                 Id = row.Id,
                 Description = row.Description,
                 Detail = row.Detail,
+                CrossSellingExists = row.CrossSellingExists,
                 UnitOfMeasure = string.IsNullOrEmpty(uomId) ? null : FindUnitOfMeasure(db, uomId) ?? new UnitOfMeasure { Id = uomId },
                 Price = new Money(price?.UnitPrice ?? 0, CurrencyRepository.FindCurrency(db, store?.CurrencyCode))
             };

@@ -11,6 +11,7 @@ namespace MelriVik.Mobile.POS.Core.Infrastructure.Data.SQLite.Items
         public string Description { get; set; }
         public string Detail { get; set; }
         public string UnitOfMeasureId { get; set; }
+        public bool CrossSellingExists { get; set; }
     }
 
     [Table("ItemUnitOfMeasure")]
@@ -97,5 +98,7 @@ namespace MelriVik.Mobile.POS.Core.Infrastructure.Data.SQLite.Items
         public int PageId { get; set; }
         public int PageIndex { get; set; }
         public string ItemId { get; set; }
+        // The button's picture (base64)
+        public string Image { get; set; }
     }
 }

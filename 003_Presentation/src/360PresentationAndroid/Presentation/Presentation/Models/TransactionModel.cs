@@ -250,6 +250,11 @@ namespace Presentation.Models {
             SendBroadcast(Constants.TransactionUpdated);
         }
 
+        // The member's posted transactions, by card
+        public Task<List<LoyTransaction>> TransactionSearch(string cardId) {
+            return CallServiceAsync(Resource.String.LoyaltyContactLoadingTransaction, () => transactionService.TransactionSearchAsync(remoteTransactionRepository, cardId, "", ""));
+        }
+
         public void AddCustomerToTransaction(Customer customer) {
             AppData.Transaction.AddCustomer(customer);
             SendBroadcast(Constants.TransactionUpdated);

@@ -28,6 +28,18 @@ namespace Android.Support.V4.Widget
             RefreshListener = listener;
         }
 
+        // The device's tap on it stands for the pull-down gesture.
+        public override bool PerformClick()
+        {
+            if (RefreshListener == null)
+            {
+                return base.PerformClick();
+            }
+            Refreshing = true;
+            RefreshListener.OnRefresh();
+            return true;
+        }
+
         public interface IOnRefreshListener
         {
             void OnRefresh();
