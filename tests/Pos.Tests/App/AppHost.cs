@@ -102,5 +102,16 @@ namespace Pos.Tests.App
             {
             }
         }
+
+        // On the numpad: the keys typed over the value proposed, then Done
+        public static void Numpad(string keys)
+        {
+            var names = new[] { "Zero", "One", "Two", "Three", "Four", "Five", "Six", "Seven", "Eight", "Nine" };
+            foreach (var key in keys)
+            {
+                Device.Tap(key == '.' ? "NumpadDot" : "Numpad" + names[key - '0']);
+            }
+            Device.Tap("NumpadDone");
+        }
     }
 }

@@ -37,11 +37,11 @@ namespace Pos.Tests.App
                 Device.ChooseMenu("MenuViewCurrency");
                 Device.PressDialogButton("1");
                 Assert.Contains("#NumpadPrompt \"Enter the amount (USD)\"", app.Screen);
-                Keys("5");
+                AppHost.Numpad("5");
                 Assert.Contains("#payment \"4.60 €\"", app.Screen);
                 Assert.Contains("#balance \"4.30 €\"", app.Screen);
                 Device.Tap("payCashButton");
-                Keys("10");
+                AppHost.Numpad("10");
                 Assert.Contains("#amountTextView \"5.70 €\"", app.Screen);
                 Device.Tap("okButton");
                 Assert.Contains("Print the receipt?", app.Screen);
@@ -59,7 +59,7 @@ namespace Pos.Tests.App
             using (var app = StartSale())
             {
                 Device.Tap("payCardButton");
-                Keys("");
+                AppHost.Numpad("");
                 Assert.Contains("#balance \"0.00 €\"", app.Screen);
                 Assert.Contains("Print the receipt?", app.Screen);
             }
@@ -71,7 +71,7 @@ namespace Pos.Tests.App
             using (var app = StartSale("SelectedExternalAccessory=1"))
             {
                 Device.Tap("payCardButton");
-                Keys("");
+                AppHost.Numpad("");
                 Assert.True(app.WaitFor("== SignaturePadActivity"));
                 Device.Tap("SignaturePadDone");
                 Assert.Contains("Print the receipt?", app.Screen);
@@ -84,7 +84,7 @@ namespace Pos.Tests.App
             using (var app = StartSale("SelectedExternalAccessory=2"))
             {
                 Device.Tap("payCardButton");
-                Keys("");
+                AppHost.Numpad("");
                 Device.PressDialogButton("negative");
                 Device.PressDialogButton("negative");
                 Assert.Contains("== RetailHomeActivity", app.Screen);
@@ -106,10 +106,10 @@ namespace Pos.Tests.App
                 Device.Tap("PosTotalPay");
                 Device.Tap("payPointsButton");
                 Assert.Contains("#NumpadAmount \"120.00\"", app.Screen);
-                Keys("500");
+                AppHost.Numpad("500");
                 Assert.Contains("#balance \"7.70 €\"", app.Screen);
                 Device.Tap("payCashButton");
-                Keys("");
+                AppHost.Numpad("");
                 Device.PressDialogButton("positive");
                 Assert.Contains("#EditTextDialogEditText \"sara@example.com\"", app.Screen);
                 Device.PressDialogButton("negative");
@@ -125,7 +125,7 @@ namespace Pos.Tests.App
             using (var app = StartSale())
             {
                 Device.Tap("payCashButton");
-                Keys("");
+                AppHost.Numpad("");
                 Device.PressDialogButton("positive");
                 Device.TypeText("EditTextDialogEditText", "anna@example.com");
                 Device.PressDialogButton("positive");
@@ -143,7 +143,7 @@ namespace Pos.Tests.App
             using (var app = StartSale("SelectedExternalAccessory=2"))
             {
                 Device.Tap("payCardButton");
-                Keys("5");
+                AppHost.Numpad("5");
                 // The terminal approves the rest, but the app stops before it hears of it
                 new EFT(null).RequestPaymentAsync(new PaymentRequest { AmountBreakdown = new AmountBreakdown { TotalAmount = 3.90m }, CurrencyCode = "EUR", TransactionId = AppData.Transaction.Id }, x => { }).Wait();
                 app.StartAndLogIn();
@@ -161,7 +161,7 @@ namespace Pos.Tests.App
             using (var app = StartSale("SelectedExternalAccessory=2"))
             {
                 Device.Tap("payCardButton");
-                Keys("5");
+                AppHost.Numpad("5");
                 Device.ChooseMenu("action_tender_line_menu");
                 Device.PickRow("TenderLineItems", 0);
                 Device.PressDialogButton("0");
@@ -181,7 +181,7 @@ namespace Pos.Tests.App
             using (var app = StartSale())
             {
                 Device.Tap("payCashButton");
-                Keys("");
+                AppHost.Numpad("");
                 Device.PressDialogButton("negative");
                 Device.PressDialogButton("negative");
                 // The home screen hides its functions button: open the screen as the button would
@@ -196,7 +196,7 @@ namespace Pos.Tests.App
                 Assert.Contains("#balance \"-8.90 €\"", app.Screen);
                 Assert.Contains("#payCardButton \"Refund card\" (disabled)", app.Screen);
                 Device.Tap("payCashButton");
-                Keys("");
+                AppHost.Numpad("");
                 Device.PressDialogButton("negative");
                 Device.PressDialogButton("negative");
                 Assert.Contains("== RetailHomeActivity", app.Screen);
@@ -213,17 +213,6 @@ namespace Pos.Tests.App
             Device.Scan("5701234000001");
             Device.Tap("PosTotalPay");
             return app;
-        }
-
-        // On the numpad: the digits typed over the amount proposed, then Done
-        private static void Keys(string digits)
-        {
-            var names = new[] { "Zero", "One", "Two", "Three", "Four", "Five", "Six", "Seven", "Eight", "Nine" };
-            foreach (var digit in digits)
-            {
-                Device.Tap("Numpad" + names[digit - '0']);
-            }
-            Device.Tap("NumpadDone");
         }
 
         // The receipt of the terminal's transaction as the service keeps it

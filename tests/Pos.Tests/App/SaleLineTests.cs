@@ -20,14 +20,14 @@ namespace Pos.Tests.App
                 Dismiss();
                 Assert.Contains("#total \"17.80 €\"", app.Screen);
                 Device.Tap("qty");
-                Keys("99999");
+                AppHost.Numpad("99999");
                 Assert.Contains("#qty \"Qty: 10000\"", app.Screen);
                 Device.Tap("qty");
-                Keys("3");
+                AppHost.Numpad("3");
                 Device.Tap("decrease");
                 Assert.Contains("#qty \"Qty: 2\"", app.Screen);
                 Device.Tap("pricePerUnit");
-                Keys("7.5");
+                AppHost.Numpad("7.5");
                 Assert.Contains("#pricePerUnit \"7.50 € per Piece\"", app.Screen);
                 Assert.Contains("#PosTotalTotal \"15.00 €\"", app.Screen);
                 Device.Tap("voidline");
@@ -182,7 +182,7 @@ namespace Pos.Tests.App
                 Device.Scan("5701234000001");
                 Device.Tap("PosTotalPay");
                 Device.Tap("payCashButton");
-                Keys("5");
+                AppHost.Numpad("5");
                 Device.Back();
                 Device.Back();
                 Device.PressDialogButton("positive");
@@ -233,25 +233,14 @@ namespace Pos.Tests.App
         {
             Device.Tap("discount");
             Device.ChooseMenu(menuItem);
-            Keys(keys);
+            AppHost.Numpad(keys);
         }
 
         private static void Drawer(int row, string keys)
         {
             Device.ChooseMenu("home");
             Device.PickRow("drawer", row);
-            Keys(keys);
-        }
-
-        // On the numpad: the keys typed over the value proposed, then Done
-        private static void Keys(string keys)
-        {
-            var names = new[] { "Zero", "One", "Two", "Three", "Four", "Five", "Six", "Seven", "Eight", "Nine" };
-            foreach (var key in keys)
-            {
-                Device.Tap(key == '.' ? "NumpadDot" : "Numpad" + names[key - '0']);
-            }
-            Device.Tap("NumpadDone");
+            AppHost.Numpad(keys);
         }
     }
 }
