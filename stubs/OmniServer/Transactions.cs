@@ -32,8 +32,8 @@ namespace OmniServer
             functions["TransactionPost"] = a => new RetailTransactionActionResult { Transaction = Post(Arg<RetailTransaction>(a, "arg"), true) };
             functions["TransactionPostPreCalc"] = a =>
             {
-                Post(Arg<RetailTransaction>(a, "arg"), false);
-                return new OffLineRetailTransactionActionResult();
+                var posted = Post(Arg<RetailTransaction>(a, "arg"), false);
+                return new OffLineRetailTransactionActionResult { NewId = posted.Id, NewTransactionNumber = posted.TransactionNumber };
             };
             functions["TransactionRefund"] = a => new RetailTransactionActionResult { Transaction = Refund(Arg<RetailTransaction>(a, "arg")) };
             functions["TransactionSuspend"] = a => new RetailTransactionActionResult { Transaction = Suspend(Arg<RetailTransaction>(a, "retailTransaction"), Text(a, "identifier")) };
@@ -104,7 +104,15 @@ namespace OmniServer
                 .Where(x => x.Terminal.Store.Id == Text(a, "storeId") && Matches(x.Terminal.Id, Text(a, "terminalId")) && Matches(x.ReceiptNumber, Text(a, "specificReceiptNumberToGet")) && (bool)a["getMobileTransactions"])
                 .OrderByDescending(x => x.EndDateTime).Take((int)a["numberOfTransactionsToGet"])
                 .Select(x => new { StoreId = x.Terminal.Store.Id, TerminalId = x.Terminal.Id, x.TransactionNumber, x.ReceiptNumber, Date = x.EndDateTime, Amount = x.GrossAmount.Value }).ToList();
-            functions["TransactionGetJournal"] = a => Journal(Text(a, "storeId"), Text(a, "terminalId"), Text(a, "transactionNumber"));
+            functions["TransactionGetJournal"] = a =>
+            {
+                var x = Journal(Text(a, "storeId"), Text(a, "terminalId"), Text(a, "transactionNumber"));
+                return new JournalTransaction
+                {
+                    StoreId = x.Terminal.Store.Id, TerminalId = x.Terminal.Id, TransactionNumber = x.TransactionNumber,
+                    SaleLines = x.SaleLines, TenderLines = x.TenderLines, GrossAmount = x.GrossAmount, NetAmount = x.NetAmount, TaxAmount = x.TaxAmount
+                };
+            };
             functions["TransactionByReceiptNumber"] = a => Loy(journal.Find(x => x.ReceiptNumber == Text(a, "receiptNumber")) ?? throw NotFound("Transaction", Text(a, "receiptNumber")));
             // accountId: the customer of the sale
             functions["TransactionSearch"] = a => journal

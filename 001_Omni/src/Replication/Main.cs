@@ -102,9 +102,11 @@ namespace Infrastructure.Replication
             Replicate((b, f, l, m) => repository.ReplicateStaffStoreLink(storeId, b, f, l, m),
                 x => new StaffStoreLinkRow { Key = Key(x.StaffId, x.StoreId), StaffId = x.StaffId, StoreId = x.StoreId, DefaultHospType = x.DefaultHospType });
             Replicate((b, f, l, m) => repository.ReplicateHospStatusColorSetline(b, f, l, m),
-                x => new HospColorSetLineRow { Key = Key(x.SetId, x.StatusId), SetId = x.SetId, StatusId = x.StatusId });
+                x => new HospColorSetLineRow { Key = Key(x.SetId, x.StatusId), SetId = x.SetId, StatusId = x.StatusId, Color = x.Color });
             Replicate((b, f, l, m) => repository.ReplicateHospStatusActionSetline(b, f, l, m),
                 x => new HospActionSetLineRow { Key = Key(x.SetId, x.StatusId), SetId = x.SetId, StatusId = x.StatusId });
+            Replicate((b, f, l, m) => repository.ReplicateHospDiningTblMainStatus(b, f, l, m),
+                x => new HospMainStatusRow { Id = x.Id, Description = x.Description });
             Replicate((b, f, l, m) => repository.ReplicateHospStandardText(b, f, l, m),
                 x => new HospStandardTextRow { Json = JsonConvert.SerializeObject(x) });
 

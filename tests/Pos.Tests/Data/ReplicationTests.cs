@@ -120,8 +120,8 @@ namespace Pos.Tests.Data
             Assert.Equal(new[] { "DINEIN" }, hospitality.GetHospTypes(StoreId, "DINE").Select(x => x.Id));
             Assert.Equal("MAIN", hospitality.GetRestaurantMenuType(StoreId, "2").CodeOnPos);
             Assert.Equal(3, hospitality.GetRestaurantMenuTypes(StoreId).Count);
-            Assert.Equal(2, hospitality.GetStandardTexts().Count);
-            Assert.NotNull(new HospitalityRepository().GetHospMainStatus("AS1", "3"));
+            Assert.Equal(new[] { "No onions", "Well done" }, hospitality.GetStandardTexts().Select(x => x.Text));
+            Assert.Equal("To pay", new HospitalityRepository().GetHospMainStatus("AS1", "3").Description);
             Assert.Null(new HospitalityRepository().GetHospGuiStatus("CS1", "TOPAY"));
         }
 

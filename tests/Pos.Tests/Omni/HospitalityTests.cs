@@ -59,7 +59,7 @@ namespace Pos.Tests.Omni
             var terminal = OmniFixture.LoggedInTerminal();
             Assert.Empty(hospitality.GetDiningTables(OmniFixture.StoreId, OmniFixture.TerminalId, "101", hospitality.GetHospType("TAKEAWAY", OmniFixture.StoreId)));
             var window = Table("3");
-            Assert.Equal(("102", 4), (window.Owner.Id, window.NumberOfCovers));
+            Assert.Equal(("102", 4, "Seated", "#FFD54F"), (window.Owner.Id, window.NumberOfCovers, window.MainStatus.Description, window.GuiStatus.Color));
             Assert.IsType<UnknownStaff>(Table("1").Owner);
 
             var seated = hospitality.PerformDiningTableAction(terminal, DineIn, new HospAction { Id = "SEAT" }, Table("1"), 2);
@@ -121,7 +121,8 @@ namespace Pos.Tests.Omni
             service.PostOffLineRetailTransactionRemotely(remote, OffLineSale());
             var last = terminals.GetLastReceiptID(OmniFixture.TerminalId);
             var sale2 = OffLineSale();
-            service.PostPreCalcRetailTransactionRemotelyAsync(remote, terminals, sale2).Wait();
+            var posted = service.PostPreCalcRetailTransactionRemotelyAsync(remote, terminals, sale2).Result;
+            Assert.Equal((sale2.Id, service.GetTransactionByReceiptNumber(remote, sale2.ReceiptNumber).TransactionNumber), (posted.NewId, posted.NewTransactionNumber));
             Assert.Equal(long.Parse(last.Substring(5)) + 1, long.Parse(sale2.ReceiptNumber.Substring(5)));
             Assert.Equal(sale2.ReceiptNumber, terminals.GetLastReceiptID(OmniFixture.TerminalId));
             Assert.Equal(4.40m, service.GetTransactionByReceiptNumber(remote, sale2.ReceiptNumber).SaleLines.Single().Amount.Value);

@@ -119,8 +119,10 @@ namespace Pos.Tests.Omni
         public void TheJournalHoldsPostedSales()
         {
             var sale = PostedSale();
-            Assert.NotEmpty(service.GetLatestTransactions(remote, OmniFixture.StoreId, OmniFixture.TerminalId, 5, true, false, sale.ReceiptNumber));
-            Assert.NotNull(service.GetJournalTransaction(remote, OmniFixture.StoreId, OmniFixture.TerminalId, sale.TransactionNumber));
+            var entry = service.GetLatestTransactions(remote, OmniFixture.StoreId, OmniFixture.TerminalId, 5, true, false, sale.ReceiptNumber).Single();
+            Assert.Equal((sale.ReceiptNumber, 3.96m), (entry.ReceiptNumber, entry.Amount));
+            var journaled = service.GetJournalTransaction(remote, entry.StoreId, entry.TerminalId, entry.TransactionNumber);
+            Assert.Equal((sale.TransactionNumber, 3.96m, "Chocolate bar"), (journaled.TransactionNumber, journaled.GrossAmount.Value, journaled.SaleLines.Single().Item.Description));
             Assert.NotNull(service.GetTransactionByReceiptNumber(remote, sale.ReceiptNumber));
             Assert.NotEmpty(service.TransactionSearch(remote, "", "", "chocolate"));
             Assert.Throws<Exception>(() => service.GetTransactionByReceiptNumber(remote, "NO-SUCH-RECEIPT"));

@@ -4,5 +4,7 @@ namespace MelriVik.Omni.Domain.DataModel.Pos.Replication
     {
         public string SetId { get; set; }
         public string StatusId { get; set; }
+        // Colour sets: the status's colour (#RRGGBB)
+        public string Color { get; set; }
     }
 }

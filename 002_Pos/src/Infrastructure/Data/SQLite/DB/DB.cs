@@ -24,7 +24,8 @@ namespace MelriVik.Mobile.POS.Core.Infrastructure.Data.SQLite.DB
             typeof(StoreTenderTypeCurrencyRow), typeof(TenderTypeRow), typeof(StoreTenderTypeRow), typeof(TaxSetupRow),
             typeof(UnfinishedTransactionRow), typeof(TransactionHistoryRow), typeof(TenderHistoryRow), typeof(OffLineTransactionRow),
             typeof(LogRow), typeof(HintRow), typeof(SystemSettingRow), typeof(HospTypeRow), typeof(RestaurantMenuTypeRow),
-            typeof(StaffStoreLinkRow), typeof(HospColorSetLineRow), typeof(HospActionSetLineRow), typeof(HospStandardTextRow)
+            typeof(StaffStoreLinkRow), typeof(HospColorSetLineRow), typeof(HospActionSetLineRow), typeof(HospStandardTextRow),
+            typeof(HospMainStatusRow)
         };
 
         // databaseFilePath: empty for the file in the app's data folder

@@ -13,12 +13,14 @@ namespace MelriVik.Mobile.POS.Core.Infrastructure.Data.SQLite.Hospitality
         // Null when the colour set has no such status
         public HospGuiStatus GetHospGuiStatus(string colorSetId, string guiStatusNo)
         {
-            return HasStatus<HospColorSetLineRow>(colorSetId, guiStatusNo) ? new HospGuiStatus() : null;
+            var line = StatusLine<HospColorSetLineRow>(colorSetId, guiStatusNo);
+            return line == null ? null : new HospGuiStatus { Id = line.StatusId, Description = MainStatusDescription(line.StatusId), Color = line.Color };
         }
 
         public HospMainStatus GetHospMainStatus(string actionSetId, string mainStatusNo)
         {
-            return HasStatus<HospActionSetLineRow>(actionSetId, mainStatusNo) ? new HospMainStatus() : null;
+            var line = StatusLine<HospActionSetLineRow>(actionSetId, mainStatusNo);
+            return line == null ? null : new HospMainStatus { Id = line.StatusId, Description = MainStatusDescription(line.StatusId) };
         }
 
         // The hospitality types are replicated for the terminal's store
@@ -73,11 +75,19 @@ namespace MelriVik.Mobile.POS.Core.Infrastructure.Data.SQLite.Hospitality
             }
         }
 
-        private static bool HasStatus<T>(string setId, string statusId) where T : HospStatusSetLineRow, new()
+        private static T StatusLine<T>(string setId, string statusId) where T : HospStatusSetLineRow, new()
         {
             using (var db = SqliteHelper.GetConnection())
             {
-                return db.Table<T>().Where(x => x.SetId == setId && x.StatusId == statusId).Count() > 0;
+                return db.Table<T>().Where(x => x.SetId == setId && x.StatusId == statusId).FirstOrDefault();
+            }
+        }
+
+        private static string MainStatusDescription(string statusId)
+        {
+            using (var db = SqliteHelper.GetConnection())
+            {
+                return db.Find<HospMainStatusRow>(statusId)?.Description;
             }
         }
 

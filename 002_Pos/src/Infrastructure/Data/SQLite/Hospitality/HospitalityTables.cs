@@ -43,11 +43,20 @@ namespace MelriVik.Mobile.POS.Core.Infrastructure.Data.SQLite.Hospitality
     [Table("HospStatusColorSetLine")]
     public class HospColorSetLineRow : HospStatusSetLineRow
     {
+        public string Color { get; set; }
     }
 
     [Table("HospStatusActionSetLine")]
     public class HospActionSetLineRow : HospStatusSetLineRow
     {
+    }
+
+    [Table("HospMainStatus")]
+    public class HospMainStatusRow
+    {
+        [PrimaryKey]
+        public string Id { get; set; }
+        public string Description { get; set; }
     }
 
     [Table("HospStandardText")]
