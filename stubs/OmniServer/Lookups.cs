@@ -84,9 +84,19 @@ namespace OmniServer
             functions["ItemPriceCheck"] = a =>
             {
                 var transaction = Arg<RetailTransaction>(a, "transaction");
+                var request = Arg<ItemPriceCheckRequest>(a, "request");
                 var requests = transaction?.SaleLines.Select(x => new ItemPriceCheckLineRequest { ItemId = x.Item.Id, VariantId = (x.Item as RetailItem)?.SelectedVariant?.Id, Uom = x.Item.UnitOfMeasure?.Id })
-                    ?? new[] { Arg<ItemPriceCheckLineRequest>(a, "request") };
-                var store = transaction?.Terminal.Store ?? data.Stores[0];
+                    ?? request.ItemPriceCheckLineRequests;
+                var store = transaction?.Terminal.Store ?? data.Stores.Find(x => x.Id == request.StoreId) ?? throw NotFound("Store", request.StoreId);
+                // The customer or member priced for must be known to the service
+                if (!string.IsNullOrEmpty(request?.CustomerId) && !data.Customers.Any(x => x.Id == request.CustomerId))
+                {
+                    throw NotFound("Customer", request.CustomerId);
+                }
+                if (!string.IsNullOrEmpty(request?.MemberCardNo))
+                {
+                    ContactByCard(request.MemberCardNo);
+                }
                 return new ItemPriceCheckResponse
                 {
                     ItemPriceCheckLineResponses = requests.Select(x => new ItemPriceCheckLineResponse

@@ -69,6 +69,20 @@ namespace Pos.Tests.App
         }
 
         [Fact]
+        public void ClearedHintsStayHidden()
+        {
+            using (var app = new AppHost())
+            {
+                app.StartAndLogIn();
+                Device.ChooseMenu("menuShowHints");
+                Device.Tap("btnPosMenu");
+                Device.Scan("5701234000001");
+                OpenLine();
+                Assert.DoesNotContain("[dialog]", app.Screen);
+            }
+        }
+
+        [Fact]
         public void ScanLookupShowsAnItemAndAContactCardWithoutASale()
         {
             using (var app = new AppHost())

@@ -68,6 +68,17 @@ namespace Pos.Tests.App
         }
 
         [Fact]
+        public void NoHandOverItemWithoutTheInventoryApp()
+        {
+            using (var app = new AppHost())
+            {
+                app.StartAndLogIn();
+                Assert.Contains("== RetailHomeActivity", app.Screen);
+                Assert.DoesNotContain("logoffMenuItem", app.Screen);
+            }
+        }
+
+        [Fact]
         public void HandOverToInventoryAndBackWithoutSecondLogin()
         {
             using (var app = new AppHost())

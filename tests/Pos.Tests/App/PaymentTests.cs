@@ -168,6 +168,10 @@ namespace Pos.Tests.App
                 Assert.Contains("Print the void receipt?", app.Screen);
                 Device.PressDialogButton("negative");
                 Assert.Contains("#TenderLineItemVoided \"Voided\"", app.Screen);
+                // The reversal line can only be printed
+                Device.PickRow("TenderLineItems", 1);
+                Assert.DoesNotContain("Void tender line", app.Screen);
+                Device.Back();
                 Assert.Equal(PaymentTransactionType.Void, new EFT(null).TransactionGetPreviousPaymentAsync("").Result.TransactionType);
                 Device.ChooseMenu("home");
                 Assert.Contains("#payment \"0.00 €\"", app.Screen);

@@ -101,6 +101,21 @@ namespace Pos.Tests.App
         }
 
         [Fact]
+        public void PackBarcodeIsLookedUpAndSoldAsThePack()
+        {
+            using (var app = new AppHost())
+            {
+                app.StartAndLogIn();
+                Device.Tap("btnScanLookup");
+                Device.Scan("5701234000063");
+                Assert.Contains("#price_per_unit \"6.00 € per Pack of 6\"", app.Screen);
+                Device.Tap("btnsale");
+                Device.PickRow("fragment_retail_pos_recyclerview", 0);
+                Assert.Contains("#item_uom \"PACK6\"", app.Screen);
+            }
+        }
+
+        [Fact]
         public void StockPerStoreAndCrossSellFromTheLine()
         {
             using (var app = new AppHost())

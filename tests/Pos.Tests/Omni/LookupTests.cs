@@ -80,6 +80,16 @@ namespace Pos.Tests.Omni
         }
 
         [Fact]
+        public void ListPriceCheckPricesEveryItemForTheMember()
+        {
+            var local = new ItemRepository();
+            var transaction = OmniFixture.NewService().CreateRetailTransaction(OmniFixture.LoggedInTerminal());
+            transaction.LoyaltyContact = contacts.ContactGetByCardId("10002");
+            var checkedItems = items.RetailItemPriceCheckInTransaction(new List<RetailItem> { local.GetRetailItemById("40050"), local.GetRetailItemById("40000") }, transaction);
+            Assert.Equal(new[] { 1.98m, 8.90m }, checkedItems.Select(x => x.Price.Value));
+        }
+
+        [Fact]
         public void StockCrossSellingAndImagesAreLookedUp()
         {
             Assert.Equal(10m, items.RetailItemsInStockGet(OmniFixture.StoreId, OmniFixture.TerminalId, "40020", "002", 3).Single().QtyActualInventory);

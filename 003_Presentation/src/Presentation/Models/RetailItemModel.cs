@@ -34,9 +34,9 @@ namespace Presentation.Models
         }
 
         // An UnknownRetailItem when the item is not in the database.
-        public RetailItem GetRetailItemById(string itemId)
+        public RetailItem GetRetailItemById(string itemId, string uomId = "")
         {
-            return itemService.GetRetailItemById(localItemRepository, itemId);
+            return itemService.GetRetailItemById(localItemRepository, itemId, uomId);
         }
 
         public UnitOfMeasure UnitOfMeasureGetById(string unitOfMeasureId)
@@ -90,7 +90,7 @@ namespace Presentation.Models
             try
             {
                 var itemIds = await itemService.GetCrossSellItemIdsAsync(remoteItemRepository, storeId, itemId);
-                return itemIds.Select(GetRetailItemById).Where(x => !(x is UnknownRetailItem)).ToList();
+                return itemIds.Select(x => GetRetailItemById(x)).Where(x => !(x is UnknownRetailItem)).ToList();
             }
             catch (Exception ex)
             {

@@ -36,7 +36,7 @@ namespace Presentation.Activities.RetailItemStock
                 row.FindViewById<TextView>(Resource.Id.RetailItemStockItemTitle).Text = inventory.StoreId;
                 var stock = row.FindViewById<TextView>(Resource.Id.RetailItemStockItemStock);
                 stock.Text = inventory.QtyActualInventory > 0
-                    ? string.Format(GetString(Resource.String.Item_Stock_Short), inventory.QtyActualInventory)
+                    ? string.Format(GetString(Resource.String.Item_Stock_Short), inventory.QtyActualInventory.ToString("G29"))
                     : GetString(Resource.String.Item_Not_Available);
                 stock.SetTextColor(new Color(ContextCompat.GetColor(Activity, inventory.QtyActualInventory > 0 ? Resource.Color.green : Resource.Color.red)));
             }, null);

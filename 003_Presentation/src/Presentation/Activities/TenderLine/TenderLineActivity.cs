@@ -70,7 +70,7 @@ namespace Presentation.Activities.TenderLine
             var printLabel = GetString(line.Payment.TransactionType == PaymentTransactionType.Void
                 ? Resource.String.TenderPrintReversalReceipt
                 : Resource.String.TenderPrintTenderLine);
-            var actions = line.Voided ? new[] { printLabel } : new[] { GetString(Resource.String.TenderVoidTenderLine), printLabel };
+            var actions = line.Voided || line.Payment.TransactionType == PaymentTransactionType.Void ? new[] { printLabel } : new[] { GetString(Resource.String.TenderVoidTenderLine), printLabel };
 
             new AlertDialog.Builder(this)
                 .SetItems(actions, async (sender, args) =>

@@ -40,6 +40,8 @@ namespace MelriVik.Omni.Domain.Services.Pos.Hints
             SaveHint(new Hint { HintType = Hint.HintTypes.FullscreenPOS, ShowCountLeft = 0, StaffId = staffId }, false);
             SaveHint(new Hint { HintType = Hint.HintTypes.SalesPOS, ShowCountLeft = 0, StaffId = staffId }, false);
             SaveHint(new Hint { HintType = Hint.HintTypes.HospitalityScanningPOS, ShowCountLeft = 0, StaffId = staffId }, false);
+            SaveHint(new Hint { HintType = Hint.HintTypes.SalesStock, ShowCountLeft = 0, StaffId = staffId }, false);
+            SaveHint(new Hint { HintType = Hint.HintTypes.SalesQuantityOver, ShowCountLeft = 0, StaffId = staffId }, false);
 
         }
     }

@@ -76,7 +76,7 @@ namespace Presentation.Models {
 
         public void AddItemToRetailTransaction(RetailItem item, VariantRegistration variant, decimal qty = 1, int originalTransactionLineNo = 0) {
             RetailItemModel model = new RetailItemModel(Context);
-            item = model.GetRetailItemById(item.Id);
+            item = model.GetRetailItemById(item.Id, item.UnitOfMeasure?.Id);
 
             if (!(item is UnknownRetailItem)) {
                 CreateRetailTransaction(); // Transaction service handles what happens whether there is a current transaction or not

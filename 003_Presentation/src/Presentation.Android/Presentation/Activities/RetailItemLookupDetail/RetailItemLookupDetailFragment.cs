@@ -39,7 +39,7 @@ namespace Presentation.Activities.RetailItemLookupDetail
 		{
 			retailItemModel = new RetailItemModel(Activity);
 
-			retailItem = retailItemModel.GetRetailItemById(Arguments.GetString("RetailItemId"));
+			retailItem = retailItemModel.GetRetailItemById(Arguments.GetString("RetailItemId"), Arguments.GetString("RetailItemUomId"));
 			if (retailItem is MelriVik.Omni.Domain.DataModel.Pos.Items.SpecialCase.UnknownRetailItem)
 			{
 				Activity.Finish();

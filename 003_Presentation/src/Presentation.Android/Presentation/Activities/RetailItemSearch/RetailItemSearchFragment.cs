@@ -131,12 +131,13 @@ namespace Presentation.Activities.RetailItemSearch
 			}			
 		}
 
-		private void LookupVariantItemSelected(string itemId, string variantId)
+		private void LookupVariantItemSelected(string itemId, string variantId, string uomId = "")
 		{
 			var intent = new Intent();
 			intent.SetClass(Activity, typeof (RetailItemLookupDetailActivity));
 			intent.PutExtra("RetailItemId", itemId);
 			intent.PutExtra("RetailItemVariantId", variantId);
+			intent.PutExtra("RetailItemUomId", uomId);
 			StartActivity(intent);
 		}
 
@@ -207,7 +208,7 @@ namespace Presentation.Activities.RetailItemSearch
 				var variantId = string.Empty;
 				if(barCode?.RetailItem.SelectedVariant != null)
 					variantId = barCode.RetailItem.SelectedVariant.Id;
-				LookupVariantItemSelected(barCode?.RetailItem.Id, variantId);
+				LookupVariantItemSelected(barCode?.RetailItem.Id, variantId, barCode?.RetailItem.UnitOfMeasure?.Id);
 			}
 		}
 

@@ -99,7 +99,7 @@ namespace MelriVik.Omni.Infrastructure.Data.Omniservice.Pos.Items
 
             var response = new ItemPriceCheckResponse();
             string function = "ItemPriceCheck";
-            var dataObject = new { request = itemPriceCheckLineRequest };
+            var dataObject = new { request = request };
             response = PostData<ItemPriceCheckResponse>(dataObject, function, 0);
 
             foreach (var lineResponse in response.ItemPriceCheckLineResponses)
@@ -151,7 +151,7 @@ namespace MelriVik.Omni.Infrastructure.Data.Omniservice.Pos.Items
 
             var response = new ItemPriceCheckResponse();
             string function = "ItemPriceCheck";
-            var dataObject = new { request = itemPriceCheckLineRequest };
+            var dataObject = new { request = request };
             response = PostData<ItemPriceCheckResponse>(dataObject, function, 0);
 
             foreach (var lineResponse in response.ItemPriceCheckLineResponses)
