@@ -80,7 +80,8 @@ namespace OmniServer
         }
     }
 
-    // A published offer to all members (no ContactId) or to one, on any item (no ItemIds) or on some
+    // A published offer to all members (no ContactId) or to one, on any item (no ItemIds) or on some; it takes a percent off
+    // the items or multiplies the points they earn. A coupon counts only when selected on the member card.
     public class Offer
     {
         public string Id { get; set; }
@@ -88,6 +89,9 @@ namespace OmniServer
         public string ContactId { get; set; }
         public string StoreId { get; set; }
         public List<string> ItemIds { get; set; } = new List<string>();
+        public decimal DiscountPercent { get; set; }
+        public decimal PointsFactor { get; set; } = 1;
+        public bool Coupon { get; set; }
     }
 
     // Stock of an item (variant) in a store; InboundQty arrives in InboundDays

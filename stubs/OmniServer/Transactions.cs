@@ -140,7 +140,8 @@ namespace OmniServer
             return orders.TryGetValue(id, out order) ? order : throw NotFound("Order", id);
         }
 
-        // Lines without a price get the store's price; the service's discounts are given again; payments count by today's exchange rates
+        // Lines get the store's price of their item, variant and unit, unless the staff overrode it; the service's discounts and the
+        // member's offers are given again; payments count by today's exchange rates
         private T Calculate<T>(T transaction) where T : RetailTransaction
         {
             var store = transaction.Terminal.Store;
@@ -149,12 +150,12 @@ namespace OmniServer
             foreach (var line in transaction.SaleLines)
             {
                 line.PriceCalculator = transaction.PriceCalculator;
-                if (line.UnitPriceWithTax == null || line.UnitPriceWithTax.Value == 0)
+                if (!line.PriceOverridden)
                 {
                     line.UnitPriceWithTax = new Money(line.PriceCalculator.GetUnitPrice(store.Id, line), store.Currency);
                 }
                 line.LineDiscount = line.LineDiscount ?? new Discount { EntryType = DiscountEntryType.DiscountAmount, Amount = new Money(0, store.Currency) };
-                var percent = line.IsReturnLine ? 0 : DiscountOf(store.Id, line.Item.Id, (line.Item as RetailItem)?.SelectedVariant?.Id);
+                var percent = line.IsReturnLine ? 0 : DiscountOf(store.Id, line.Item.Id, (line.Item as RetailItem)?.SelectedVariant?.Id) + OffersOn(transaction, line).Sum(x => x.DiscountPercent);
                 line.Discounts = new List<DiscountLine>();
                 if (percent != 0)
                 {
@@ -199,7 +200,8 @@ namespace OmniServer
                     throw new Fault("NotEnoughPoints", "The contact has " + contact.Account.PointBalance + " points");
                 }
                 var pointsPerAmount = decimal.Parse(data.Setting("PointsPerAmount"), System.Globalization.CultureInfo.InvariantCulture);
-                contact.Account.PointBalance += Math.Floor(transaction.GrossAmount.Value * pointsPerAmount) - pointsUsed;
+                var points = transaction.GrossAmount.Value + transaction.SaleLines.Where(x => !x.Voided).Sum(x => x.GrossAmount.Value * OffersOn(transaction, x).Sum(o => o.PointsFactor - 1));
+                contact.Account.PointBalance += Math.Floor(points * pointsPerAmount) - pointsUsed;
             }
             foreach (var line in transaction.SaleLines.Where(x => !x.Voided))
             {
@@ -235,6 +237,7 @@ namespace OmniServer
                     }
                     var soldLine = sold.Find(x => x.LineNumber == line.OriginalTransactionLineNo) ?? sold[0];
                     line.UnitPriceWithTax = new Money(Math.Round(soldLine.GrossAmount.Value / soldLine.Quantity, 2, MidpointRounding.AwayFromZero), sale.Terminal.Store.Currency);
+                    line.PriceOverridden = true;
                 }
             }
             return Calculate(transaction);
@@ -302,6 +305,14 @@ namespace OmniServer
         private decimal DiscountOf(string storeId, string itemId, string variantId)
         {
             return data.Discounts.Where(x => x.StoreId == storeId && x.ItemId == itemId && Matches(variantId, x.VariantId)).Select(x => x.DiscountPercent).DefaultIfEmpty().Max();
+        }
+
+        // The member's offers on the line's item, coupons only when selected on the member card
+        private IEnumerable<Offer> OffersOn(RetailTransaction transaction, SaleLine line)
+        {
+            var contact = transaction.LoyaltyContact;
+            return contact == null ? Enumerable.Empty<Offer>() : OffersFor(ContactByCard(contact.Card?.Id ?? contact.Id), line.Item.Id, transaction.Terminal.Store.Id)
+                .Where(x => !x.Coupon || contact.PublishedOffers.Any(o => o.Selected && o.Id == x.Id));
         }
 
         private class StorePrices : PriceCalculator

@@ -1,4 +1,5 @@
 using Android.App;
+using MelriVik.Omni.Infrastructure.Data.Omniservice.Pos.LoyaltyContacts;
 using Presentation.Utils;
 using Xunit;
 
@@ -81,6 +82,30 @@ namespace Pos.Tests.App
                 Assert.Contains("== RetailPosActivity", app.Screen);
                 Assert.DoesNotContain("Tom Holm", app.Screen);
                 Assert.Null(AppData.Transaction.LoyaltyContact);
+            }
+        }
+
+        // Coffee beans (8.90, double points) and an espresso cup that Tom's selected coupon makes free
+        [Fact]
+        public void SelectedCouponAndMemberOffersLowerTheTotalAndDoubleThePoints()
+        {
+            using (var app = new AppHost())
+            {
+                app.StartAndLogIn();
+                Device.Tap("btnPosMenu");
+                Device.Scan("5701234000001");
+                Device.Scan("5701234000018");
+                Device.ChooseMenu("menu_scan_barcode");
+                Device.Scan("CONTACT|10001");
+                Device.PickRow("LoyaltyContactOfferAndCouponList", 2);
+                Device.Tap("LoyaltyContactDetailAddToTransaction");
+                Device.Tap("PosTotalPay");
+                Assert.Contains("#balance \"8.90 €\"", app.Screen);
+                Device.Tap("payCashButton");
+                AppHost.Numpad("");
+                Device.PressDialogButton("negative");
+                Device.PressDialogButton("negative");
+                Assert.Equal(2678, new LoyaltyContactRepository().ContactGetByCardId("10001").Account.PointBalance);
             }
         }
 

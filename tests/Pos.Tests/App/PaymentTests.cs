@@ -35,6 +35,7 @@ namespace Pos.Tests.App
             {
                 Device.Tap("payCashButton");
                 Device.ChooseMenu("MenuViewCurrency");
+                Assert.DoesNotContain("LOY", app.Screen);
                 Device.PressDialogButton("1");
                 Assert.Contains("#NumpadPrompt \"Enter the amount (USD)\"", app.Screen);
                 AppHost.Numpad("5");
@@ -62,6 +63,17 @@ namespace Pos.Tests.App
                 AppHost.Numpad("");
                 Assert.Contains("#balance \"0.00 €\"", app.Screen);
                 Assert.Contains("Print the receipt?", app.Screen);
+            }
+        }
+
+        [Fact]
+        public void CardAboveTheBalanceGivesCashBack()
+        {
+            using (var app = StartSale())
+            {
+                Device.Tap("payCardButton");
+                AppHost.Numpad("20");
+                Assert.Contains("#amountTextView \"11.10 €\"", app.Screen);
             }
         }
 

@@ -36,6 +36,8 @@ namespace Pos.Tests.App
                 Assert.Contains("#PosTotalTotal \"All voided\"", app.Screen);
                 Device.Tap("voidline");
                 Assert.Contains("#total \"15.00 €\"", app.Screen);
+                Device.Tap("PosTotalPay");
+                Assert.Contains("#balance \"15.00 €\"", app.Screen);
             }
         }
 
@@ -87,7 +89,7 @@ namespace Pos.Tests.App
         }
 
         [Fact]
-        public void OtherUnitOfMeasureIsSetOnTheLine()
+        public void OtherUnitOfMeasureIsSetOnTheLineAndPricedByTheService()
         {
             using (var app = new AppHost())
             {
@@ -97,6 +99,9 @@ namespace Pos.Tests.App
                 Device.PickRow("SelectItemUomList", 0);
                 Assert.Contains("#item_uom \"PACK6\"", app.Screen);
                 Assert.Contains(" per Pack of 6\"", app.Screen);
+                Dismiss();
+                Device.Tap("PosTotalPay");
+                Assert.Contains("#balance \"6.00 €\"", app.Screen);
             }
         }
 

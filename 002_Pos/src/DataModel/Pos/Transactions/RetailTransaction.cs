@@ -143,6 +143,7 @@ namespace MelriVik.Omni.Domain.DataModel.Pos.Transactions
         {
             var line = GetSaleLine(lineNumber);
             line.UnitPriceWithTax = new Money(price, Terminal.Store.Currency);
+            line.PriceOverridden = true;
             ChangeLine(line);
         }
 

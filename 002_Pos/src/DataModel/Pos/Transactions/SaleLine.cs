@@ -25,6 +25,8 @@ namespace MelriVik.Omni.Domain.DataModel.Pos.Transactions
 
         public Money UnitPrice { get; set; }
         public Money UnitPriceWithTax { get; set; }
+        // The staff set the unit price (PriceOverride): the service calculation keeps it
+        public bool PriceOverridden { get; set; }
         public Money GrossAmount { get; set; }
         public Money NetAmount { get; set; }
         public Money TaxAmount { get; set; }

@@ -5,7 +5,7 @@ namespace MelriVik.Omni.Domain.Services.Pos.TenderTypes
 {
     public class TenderTypeService
     {
-        private const string PointsCurrencyCode = "LOY";
+        public const string PointsCurrencyCode = "LOY";
 
         private ITenderTypeRepository tenderTypeRepository;
 

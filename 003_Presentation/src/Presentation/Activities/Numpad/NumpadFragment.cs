@@ -6,6 +6,7 @@ using Android.Content;
 using Android.OS;
 using Android.Views;
 using Android.Widget;
+using MelriVik.Omni.Domain.Services.Pos.TenderTypes;
 using Presentation.Activities.Base;
 using Presentation.Models;
 using Presentation.Utils;
@@ -164,7 +165,7 @@ namespace Presentation.Activities.Numpad
             var currencyModel = new CurrencyModel(Activity);
             var storeId = AppData.TerminalGetCurrent(Activity).Store.Id;
             var codes = new[] { storeCurrency }
-                .Concat(currencyModel.GetStoreTenderTypeCurrencies().Where(x => x.StoreId == storeId).Select(x => x.CurrencyCode))
+                .Concat(currencyModel.GetStoreTenderTypeCurrencies().Where(x => x.StoreId == storeId && x.CurrencyCode != TenderTypeService.PointsCurrencyCode).Select(x => x.CurrencyCode))
                 .Distinct()
                 .ToArray();
 
