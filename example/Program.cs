@@ -1,7 +1,8 @@
 // The start: the Android host stand-in runs the real app as a device would. It launches the MainLauncher
 // activity (PosSplashActivity), then reads one device command a line from standard input and prints the
 // screen after each:
-//   screen | tap ID | type ID TEXT | menu ID | back | dialog positive|negative|N | row LISTID N | scan BARCODE | quit
+//   screen | tap ID | type ID TEXT | menu ID | back | dialog positive|negative|N | row LISTID N | swipe ID left|right
+//   | scan BARCODE | quit
 // (a final \n in TEXT presses the keyboard's action key).
 using System;
 using System.IO;
@@ -72,6 +73,9 @@ namespace Example
                     break;
                 case "row":
                     Device.PickRow(argument, int.Parse(words[2]));
+                    break;
+                case "swipe":
+                    Device.Swipe(argument, words.Length > 2 ? words[2] : null);
                     break;
                 case "scan":
                     Device.Scan(argument);

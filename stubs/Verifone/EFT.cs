@@ -1,9 +1,11 @@
 // Stand-in for the Verifone Point payment terminal library: card payments. The terminal approves the amount
-// asked with an authorisation code and a masked card number; a void reverses an approved payment. It keeps
-// its journal for as long as the app runs, so the last transaction can be asked for.
+// asked with an authorisation code and a masked card number; a void reverses an approved payment. The terminal
+// outlives the app: its journal is kept in a file in the app's data folder, so the last transaction can be asked for.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Text.Json;
 using System.Threading.Tasks;
 using Infrastructure.ExternalAccessory.EFT;
 using Infrastructure.ExternalAccessory.ExternalAccessoryManagement;
@@ -12,7 +14,19 @@ namespace Infrastructure.ExternalAccessory.Verifone.Point
 {
     public class EFT : IEFT
     {
-        private static readonly List<GetTransactionResponse> Journal = new List<GetTransactionResponse>();
+        private static string FilePath => Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "VerifonePointJournal.json");
+
+        private static List<GetTransactionResponse> Journal
+        {
+            get
+            {
+                var journal = File.Exists(FilePath) ? JsonSerializer.Deserialize<List<GetTransactionResponse>>(File.ReadAllText(FilePath)) : new List<GetTransactionResponse>();
+                // The file holds no status (it is not a plain value): every transaction in the journal was approved
+                journal.ForEach(x => x.AuthorizationStatus = AuthorizationStatus.Sucessful);
+                return journal;
+            }
+        }
+
         private static readonly Random Random = new Random();
 
         public EFT(IEAManagement management)
@@ -83,7 +97,9 @@ namespace Infrastructure.ExternalAccessory.Verifone.Point
                 CustomerReceipt = receipt,
                 MerchantReceipt = new List<string>(receipt)
             };
-            Journal.Add(entry);
+            var journal = Journal;
+            journal.Add(entry);
+            File.WriteAllText(FilePath, JsonSerializer.Serialize(journal));
             return entry;
         }
 

@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.Loader;
 using Android.App;
 using Android.Content;
 using Infrastructure.ExternalAccessory.EFT;
@@ -152,6 +153,24 @@ namespace Pos.Tests.App
                 Assert.Contains("#balance \"0.00 €\"", app.Screen);
                 Device.ChooseMenu("action_tender_line_menu");
                 Assert.Contains("\"3 3.90 €\"", app.Screen);
+            }
+        }
+
+        [Fact]
+        public void RecoveredCardSaleIsPaidAfterARestart()
+        {
+            using (var app = StartSale("SelectedExternalAccessory=2"))
+            {
+                // The app pays part by card through its own load of the terminal library, whose memory goes when the app stops
+                AppData.ExternalAccessoryManager.Eft = (IEFT)Activator.CreateInstance(new AssemblyLoadContext(null).LoadFromAssemblyPath(typeof(EFT).Assembly.Location).GetType(typeof(EFT).FullName), new object[] { null });
+                Device.Tap("payCardButton");
+                AppHost.Numpad("5");
+                AppData.ExternalAccessoryManager.Init(ExternalAccessoryType.None);
+                app.StartAndLogIn();
+                Device.Tap("PosTotalPay");
+                Device.Tap("payCardButton");
+                AppHost.Numpad("");
+                Assert.Contains("Print the receipt?", app.Screen);
             }
         }
 

@@ -109,6 +109,7 @@ namespace Pos.Tests.App
                 Assert.Contains("#item_stock \"In stock: 40\"", app.Screen);
                 Device.Tap("item_stock");
                 Assert.Contains("#RetailItemStockItemTitle \"S0001\"", app.Screen);
+                Assert.Contains("#RetailItemStockItemTitle \"S0002\"", app.Screen);
                 Device.Back();
                 Dismiss();
                 Device.Tap("crossselling");

@@ -81,6 +81,9 @@ namespace Pos.Tests.App
                 Assert.Contains("#txt3 \"Apples\"", app.Screen);
                 Device.Tap("ImgContainer3");
                 Assert.Contains("#PosTotalTotal \"2.49 €\"", app.Screen);
+                Device.Swipe("pager", "left");
+                Device.Tap("ImgContainer1");
+                Assert.Contains("#PosTotalTotal \"6.39 €\"", app.Screen);
                 Device.Back();
                 Assert.Contains("#RetailPosScreenItemName \"Apples\"", app.Screen);
             }

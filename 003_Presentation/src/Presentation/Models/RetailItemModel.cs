@@ -76,7 +76,7 @@ namespace Presentation.Models
             var terminal = AppData.TerminalGetCurrent(Context);
             try
             {
-                return await itemService.RetailItemsInStockGetAsync(remoteItemRepository, terminal.Store.Id, terminal.Id, itemId, variantId, 0);
+                return await itemService.RetailItemsInStockGetAsync(remoteItemRepository, string.Empty, terminal.Id, itemId, variantId, 0);
             }
             catch (Exception ex)
             {

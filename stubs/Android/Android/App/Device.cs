@@ -1,7 +1,7 @@
 // Stand-in for the Android host (Xamarin.Android): the device itself. It starts the app, runs the one UI thread
 // (a queue with a SynchronizationContext), keeps the activity stack, dialogs, receivers and preferences, and is
 // driven from outside: print the screen, tap, type, choose a menu item, press back, press a dialog button, pick a
-// row, feed the camera scanner. This class is the only addition to the Android API.
+// row, swipe a pager, feed the camera scanner. This class is the only addition to the Android API.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -195,6 +195,20 @@ namespace Android.App
                 if (!view.ClickRow(position))
                 {
                     throw new InvalidOperationException(listId + " has no row " + position);
+                }
+            });
+        }
+
+        // Swipes a pager "left" (to the next page) or "right" (to the one before); at either end it stays.
+        public static void Swipe(string pagerId, string direction)
+        {
+            Support.V4.View.ViewPager pager = Find(pagerId) as Support.V4.View.ViewPager ?? throw new InvalidOperationException(pagerId + " is not a pager");
+            int page = pager.CurrentItem + (direction == "left" ? 1 : direction == "right" ? -1 : throw new ArgumentException("swipe left or right"));
+            Run(() =>
+            {
+                if (page >= 0 && page < (pager.Adapter?.Count ?? 0))
+                {
+                    pager.ShowPage(page);
                 }
             });
         }
