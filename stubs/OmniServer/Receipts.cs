@@ -1,8 +1,9 @@
 // Stands in for the back-office Omni web service: receipts as text, "printed" on the terminal's printer
-// (written to the console), e-mailed receipts and payment slips recorded.
+// (written to the console and kept), e-mailed receipts and payment slips recorded.
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using MelriVik.Omni.Domain.DataModel.Pos.Payments;
 using MelriVik.Omni.Domain.DataModel.Pos.Settings;
 using MelriVik.Omni.Domain.DataModel.Pos.Transactions;
 
@@ -11,6 +12,7 @@ namespace OmniServer
     public partial class Server
     {
         public List<string> Outbox { get; } = new List<string>();
+        public List<string> Printed { get; } = new List<string>();
         private readonly List<Slip> slips = new List<Slip>();
 
         private void AddReceipts()
@@ -40,7 +42,7 @@ namespace OmniServer
                 var lines = new List<string> { string.Format("Settlement {0} Terminal {1} Staff {2}", DateTime.Today.ToString("yyyy-MM-dd"), request.TerminalId, request.StaffId) };
                 lines.AddRange(request.ReceiptInfo.Select(x => x.Key + ": " + x.Value));
                 lines.Add(string.Format("Transactions {0} Total {1:F2}", sales.Count, sales.Sum(x => x.GrossAmount.Value)));
-                lines.AddRange(sales.SelectMany(x => x.TenderLines).Where(x => !x.Voided).GroupBy(x => x.Payment.TenderType.Id)
+                lines.AddRange(sales.SelectMany(x => x.TenderLines).Where(x => !x.Voided && x.Payment.TransactionType != PaymentTransactionType.Void).GroupBy(x => x.Payment.TenderType.Id)
                     .Select(x => string.Format("Tender {0}: {1:F2}", x.Key, x.Sum(p => p.Payment.Amount.Value))));
                 return Print(request.TerminalId, lines);
             };
@@ -75,7 +77,8 @@ namespace OmniServer
             {
                 throw NotFound("Printer", terminalId);
             }
-            Console.WriteLine("[{0}]\n{1}", printer, string.Join("\n", lines));
+            Printed.Add(string.Format("[{0}]\n{1}", printer, string.Join("\n", lines)));
+            Console.WriteLine(Printed.Last());
             return printer;
         }
 
@@ -98,7 +101,7 @@ namespace OmniServer
             }
             lines.Add(string.Format("Total {0} {1:F2}", currency, transaction.GrossAmount.Value));
             lines.Add(string.Format("VAT {0:F2}", transaction.TaxAmount.Value));
-            lines.AddRange(transaction.TenderLines.Where(x => !x.Voided).Select(x => string.Format("{0} {1} {2:F2}", x.Payment.TenderType.Id, x.Payment.Amount.Currency?.Id, x.Payment.Amount.Value)));
+            lines.AddRange(transaction.TenderLines.Where(x => !x.Voided && x.Payment.TransactionType != PaymentTransactionType.Void).Select(x => string.Format("{0} {1} {2:F2}", x.Payment.TenderType.Id, x.Payment.Amount.Currency?.Id, x.Payment.Amount.Value)));
             return lines;
         }
     }

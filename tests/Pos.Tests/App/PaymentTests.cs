@@ -197,7 +197,8 @@ namespace Pos.Tests.App
                 Device.PickRow("TenderLineItems", 0);
                 Device.PressDialogButton("0");
                 Assert.Contains("Print the void receipt?", app.Screen);
-                Device.PressDialogButton("negative");
+                Device.PressDialogButton("positive");
+                Assert.Contains("Payment Void", app.Server.Printed.Last());
                 Assert.Contains("#TenderLineItemVoided \"Voided\"", app.Screen);
                 // The reversal line can only be printed
                 Device.PickRow("TenderLineItems", 1);
@@ -207,6 +208,20 @@ namespace Pos.Tests.App
                 Device.ChooseMenu("home");
                 Assert.Contains("#payment \"0.00 €\"", app.Screen);
                 Assert.Contains("#balance \"8.90 €\"", app.Screen);
+                // A cash line prints on the terminal's printer, and the receipt leaves the reversal out
+                Device.Tap("payCashButton");
+                AppHost.Numpad("5");
+                Device.ChooseMenu("action_tender_line_menu");
+                Device.PickRow("TenderLineItems", 2);
+                Device.PressDialogButton("1");
+                Assert.DoesNotContain("Could not print", app.Screen);
+                Assert.Contains("Payment Sale", app.Server.Printed.Last());
+                Device.ChooseMenu("home");
+                Device.Tap("payCardButton");
+                AppHost.Numpad("");
+                Device.PressDialogButton("negative");
+                Device.PressDialogButton("negative");
+                Assert.Equal(new[] { "1 EUR 5.00", "3 EUR 3.90" }, Receipt(1).Skip(5));
             }
         }
 

@@ -59,6 +59,8 @@ namespace Pos.Tests.Data
 
             var pack = itemService.GetRetailItemByBarcode(items, "5701234000063");
             Assert.Equal(("40030", "PACK6", 6m), (pack.Id, pack.UnitOfMeasure.Id, pack.Price.Value));
+            var asked = itemService.GetRetailItemByBarcode(items, "5701234000056", "PACK6");
+            Assert.Equal(("PACK6", 6m), (asked.UnitOfMeasure.Id, asked.Price.Value));
             Assert.Equal("003", itemService.GetRetailItemByBarcode(items, "5701234000049").SelectedVariant.Id);
             Assert.IsType<UnknownRetailItem>(itemService.GetRetailItemByBarcode(items, "123"));
 

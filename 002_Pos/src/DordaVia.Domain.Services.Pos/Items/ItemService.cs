@@ -82,7 +82,7 @@ namespace MelriVik.Omni.Domain.Services.Pos.Items
 
         public RetailItem GetRetailItemByBarcode(ILocalItemRepository itemRepository, string barcode, string uomId = "")
         {
-            return itemRepository.GetRetailItemByBarcode(barcode, "");
+            return itemRepository.GetRetailItemByBarcode(barcode, uomId);
         }
 
         public ImageView ImageGetByRetailItemId(IRemoteItemRepository itemRepository, string itemId, ImageSize imageSize)

@@ -764,7 +764,7 @@ namespace Presentation.Models {
                         var result = await dialog.Show();
 
                         if (result == AsyncDialog.PosDialogResult.Sucess) {
-                            await PrintTenderLineReceipt(tenderLine, false, true, false, true);
+                            await PrintTenderLineReceipt(AppData.Transaction.TenderLines.Last(), false, true, false, true);
                         }
                     }
                     success = true;
@@ -854,6 +854,10 @@ namespace Presentation.Models {
                 var payment = new MelriVik.Omni.Domain.DataModel.Pos.Payments.Payment {
                     Amount = amount,
                     TenderType = tenderType,
+                    DateTime = DateTime.UtcNow,
+                    StoreId = AppData.TerminalGetCurrent(Context).Store.Id,
+                    TerminalId = AppData.TerminalGetCurrent(Context).Id,
+                    StaffId = AppData.TerminalGetCurrent(Context).Staff.Id,
                 };
                 transaction.AddTenderLine(payment);
             } catch (Exception ex) {
@@ -960,7 +964,11 @@ namespace Presentation.Models {
                 var tenderType = tenderTypeService.GetTenderTypeByName(TenderTypeName.Card, AppData.TerminalGetCurrent(Context).Store.Id);
                 var payment = new MelriVik.Omni.Domain.DataModel.Pos.Payments.Payment {
                     Amount = amount,
-                    TenderType = tenderType
+                    TenderType = tenderType,
+                    DateTime = DateTime.UtcNow,
+                    StoreId = AppData.TerminalGetCurrent(Context).Store.Id,
+                    TerminalId = AppData.TerminalGetCurrent(Context).Id,
+                    StaffId = AppData.TerminalGetCurrent(Context).Staff.Id
                 };
                 transaction.AddTenderLine(payment);
             } catch (Exception ex) {
