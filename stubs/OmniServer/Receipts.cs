@@ -77,8 +77,9 @@ namespace OmniServer
             {
                 throw NotFound("Printer", terminalId);
             }
-            Printed.Add(string.Format("[{0}]\n{1}", printer, string.Join("\n", lines)));
-            Console.WriteLine(Printed.Last());
+            var slip = string.Format("[{0}]\n{1}", printer, string.Join("\n", lines));
+            Printed.Add(slip);
+            Console.WriteLine(slip);
             return printer;
         }
 
