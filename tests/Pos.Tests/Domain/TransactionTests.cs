@@ -5,6 +5,9 @@ using MelriVik.Omni.Domain.DataModel.Base.Retail;
 using MelriVik.Omni.Domain.DataModel.Base.Setup;
 using MelriVik.Omni.Domain.DataModel.Pos.Currencies;
 using MelriVik.Omni.Domain.DataModel.Pos.DTO.Domain;
+using MelriVik.Omni.Domain.DataModel.Pos.Hospitality;
+using MelriVik.Omni.Domain.DataModel.Pos.Hospitality.Menu;
+using MelriVik.Omni.Domain.DataModel.Pos.Hospitality.SpecialCase;
 using MelriVik.Omni.Domain.DataModel.Pos.Items;
 using MelriVik.Omni.Domain.DataModel.Pos.Payments;
 using MelriVik.Omni.Domain.DataModel.Pos.TenderTypes;
@@ -137,6 +140,8 @@ namespace Pos.Tests.Domain
             transaction.AddTenderLine(change);
             Assert.Equal(50m, transaction.PaymentAmount.Value);
             Assert.Equal(TransactionStatus.Closed, transaction.GetStatus(false));
+            // Suspended is not paid: only the settled balance is ready to post
+            Assert.NotEqual(TransactionStatus.Suspended, transaction.GetStatus(false));
         }
 
         [Fact]
@@ -172,6 +177,19 @@ namespace Pos.Tests.Domain
         {
             Assert.Throws<SuspendNullTransactionException>(() => service.ValidateTransactionCanBeSuspendedRemotely(null));
             Assert.Throws<SuspendWithNoSaleLinesException>(() => service.ValidateTransactionCanBeSuspendedRemotely(NewTransaction()));
+        }
+
+        [Fact]
+        public void MenuItemReplacingAPlaceholderLeavesTheTransactionToBeCalculated()
+        {
+            var transaction = service.CreateHospTransaction(NewTransaction().Terminal, new HospDiningTable { Id = "1" }, new HospType { Id = "DINEIN" });
+            service.AddItemToHospTransaction(transaction, new UnknownHospItem { Id = "A" }, 1, 1);
+            transaction.Calculate(false);
+
+            var menuItem = new HospItem { Id = "B" };
+            transaction.SaleLines[0].Item = menuItem;
+            transaction.CalculateAfterTransactionItemBuiltFromUnknownItem(menuItem);
+            Assert.True(transaction.IsDirty);
         }
 
         [Fact]

@@ -77,6 +77,12 @@ namespace Pos.Tests.Omni
             var pack = local.GetRetailItemById("40030", "PACK6");
             var checkedItems = items.RetailItemPriceCheck(new List<RetailItem> { local.GetRetailItemById("40000"), pack }, terminal);
             Assert.Equal(6.00m, checkedItems.Last().Price.Value);
+
+            // Two variants of one item keep each its own price
+            var blue = local.GetRetailItemById("40020");
+            blue.SelectedVariant = blue.Variants.Single(x => x.Id == "001");
+            Assert.Equal(new[] { 15.00m, 13.60m }, items.RetailItemPriceCheck(new List<RetailItem> { blue, tshirt }, terminal).Select(x => x.Price.Value));
+            Assert.Equal(new[] { 15.00m, 13.60m }, items.RetailItemPriceCheckInTransaction(new List<RetailItem> { blue, tshirt }, transaction).Select(x => x.Price.Value));
         }
 
         [Fact]

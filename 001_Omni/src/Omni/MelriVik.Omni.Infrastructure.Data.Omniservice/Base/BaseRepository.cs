@@ -4,9 +4,11 @@ using System.IO;
 using System.Net.Http;
 using System.Text;
 using System.Threading;
+using MelriVik.Omni.Domain.DataModel.Base.Retail;
 using MelriVik.Omni.Domain.DataModel.Pos.Transactions.Exceptions;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
+using Newtonsoft.Json.Serialization;
 
 namespace MelriVik.Omni.Infrastructure.Data.Omniservice.Base
 {
@@ -14,8 +16,9 @@ namespace MelriVik.Omni.Infrastructure.Data.Omniservice.Base
     // the JSON of the result. An error reply (HTTP 4xx/5xx) carries {"FaultCode": .., "Message": ..}.
     public abstract class BaseRepository
     {
-        // Objects keep their runtime type where it differs from the declared one (e.g. SaleLine.Item)
-        public static readonly JsonSerializerSettings JsonSettings = new JsonSerializerSettings { TypeNameHandling = TypeNameHandling.Auto };
+        // Objects keep their runtime type where it differs from the declared one (e.g. SaleLine.Item); a reply may name
+        // only the data model's own types
+        public static readonly JsonSerializerSettings JsonSettings = new JsonSerializerSettings { TypeNameHandling = TypeNameHandling.Auto, SerializationBinder = new DataModelBinder() };
 
         // Fault codes that the screens catch as domain exceptions
         private static readonly Dictionary<string, Func<Exception>> domainFaults = new Dictionary<string, Func<Exception>>
@@ -69,6 +72,18 @@ namespace MelriVik.Omni.Infrastructure.Data.Omniservice.Base
                 return domainFault();
             }
             return new Exception(string.Format("{0} failed ({1}): {2}", function, code, (string)fault["Message"] ?? body));
+        }
+
+        private class DataModelBinder : DefaultSerializationBinder
+        {
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                if (assemblyName != typeof(Item).Assembly.GetName().Name || !typeName.StartsWith("MelriVik.Omni.Domain.DataModel.") || typeName.Contains("["))
+                {
+                    throw new JsonSerializationException("The reply names a type outside the data model: " + typeName);
+                }
+                return base.BindToType(assemblyName, typeName);
+            }
         }
     }
 }

@@ -44,7 +44,7 @@ namespace MelriVik.Omni.Domain.DataModel.Pos.Transactions
             {
                 line.Dirty = true;
             }
-            Calculate(IsDirty);
+            Calculate(true);
         }
     }
 }

@@ -6,6 +6,6 @@ namespace MelriVik.Omni.Domain.DataModel.Pos.Transactions
         CashBack,
         // Fully paid: ready to be posted
         Closed,
-        Suspended = Closed
+        Suspended
     }
 }

@@ -436,7 +436,7 @@ namespace Presentation.Activities.Payment
 
             switch (transactionStatus)
             {
-                case TransactionStatus.Suspended:
+                case TransactionStatus.Closed:
                     if (postIfPossible)
                     {
                         PostTransaction();

@@ -518,7 +518,7 @@ namespace MelriVik.Omni.Infrastructure.Data.Omniservice.Pos.Transactions
                 transactionSaleLine.PriceCalculator = new DefaultPriceCalculator(localTransactionRepository);
                 var item = itemRepository.GetRetailItemById(transactionSaleLine.Item.Id, transactionSaleLine.Item.UnitOfMeasure.Id);
                 if (item.SelectedVariant == null && item.Variants?.Count > 0)
-                    item.SelectedVariant = item.Variants.FirstOrDefault(x => x.Id == ((RetailItem)transactionSaleLine.Item).SelectedVariant.Id);
+                    item.SelectedVariant = item.Variants.FirstOrDefault(x => x.Id == ((RetailItem)transactionSaleLine.Item).SelectedVariant?.Id);
                 transactionSaleLine.Item = item;
                 transactionSaleLine.UnitPrice.Currency = transaction.Terminal.Store.Currency;
                 transactionSaleLine.UnitPriceWithTax.Currency = transaction.Terminal.Store.Currency;

@@ -58,8 +58,15 @@ namespace MelriVik.Omni.Infrastructure.Data.Omniservice.Pos.Items
             transaction.AddSaleLine(item, 1, 0);
             string function = "ItemPriceCheck";
             var dataObject = new { transaction = transaction };
-            var response = PostData<ItemPriceCheckResponse>(dataObject, function, 0);
-            transaction.SaleLines.RemoveAt(transaction.SaleLines.Count - 1);
+            ItemPriceCheckResponse response;
+            try
+            {
+                response = PostData<ItemPriceCheckResponse>(dataObject, function, 0);
+            }
+            finally
+            {
+                transaction.SaleLines.RemoveAt(transaction.SaleLines.Count - 1);
+            }
             return response.ItemPriceCheckLineResponses.FirstOrDefault(x => x.ItemId == itemId && x.VariantId == variantId).Price;
         }
 
@@ -104,7 +111,7 @@ namespace MelriVik.Omni.Infrastructure.Data.Omniservice.Pos.Items
 
             foreach (var lineResponse in response.ItemPriceCheckLineResponses)
             {
-                var retailItem = items.Find(retailItem => retailItem.Id == lineResponse.ItemId);
+                var retailItem = items.Find(retailItem => retailItem.Id == lineResponse.ItemId && (retailItem.SelectedVariant?.Id ?? string.Empty) == lineResponse.VariantId);
 
                 if (retailItem != null)
                 {
@@ -156,7 +163,7 @@ namespace MelriVik.Omni.Infrastructure.Data.Omniservice.Pos.Items
 
             foreach (var lineResponse in response.ItemPriceCheckLineResponses)
             {
-                var retailItem = items.Find(retailItem => retailItem.Id == lineResponse.ItemId );
+                var retailItem = items.Find(retailItem => retailItem.Id == lineResponse.ItemId && (retailItem.SelectedVariant?.Id ?? string.Empty) == lineResponse.VariantId);
 
                 if (retailItem != null)
                 {
