@@ -156,7 +156,7 @@ namespace Presentation.Activities.RetailPos
                 {
                     var intent = new Intent();
                     intent.SetClass(this, typeof(NumpadActivity));
-                    if (AppData.Transaction != null && AppData.Transaction.TotalDiscount != null && AppData.Transaction.ManualDiscount.EntryType == DiscountEntryType.Percent && AppData.Transaction.ManualDiscount.Percentage > 0)
+                    if (AppData.Transaction != null && AppData.Transaction.ManualDiscount != null && AppData.Transaction.ManualDiscount.EntryType == DiscountEntryType.Percent && AppData.Transaction.ManualDiscount.Percentage > 0)
                     {
                         intent.PutExtra(NumpadExtras.DefaultAmount, AppData.Transaction.ManualDiscount.Percentage.ToString());
                     }
@@ -170,7 +170,7 @@ namespace Presentation.Activities.RetailPos
                 {
                     var intent = new Intent();
                     intent.SetClass(this, typeof(NumpadActivity));
-                    if (AppData.Transaction != null && AppData.Transaction.TotalDiscount != null && AppData.Transaction.ManualDiscount.EntryType == DiscountEntryType.Amount && AppData.Transaction.ManualDiscount.Amount.Value > 0)
+                    if (AppData.Transaction != null && AppData.Transaction.ManualDiscount != null && AppData.Transaction.ManualDiscount.EntryType == DiscountEntryType.Amount && AppData.Transaction.ManualDiscount.Amount.Value > 0)
                     {
                         intent.PutExtra(NumpadExtras.DefaultAmount, AppData.Transaction.ManualDiscount.Amount.Value.ToString());
                     }

@@ -41,8 +41,11 @@ namespace Pos.Tests.App
                 Assert.Contains("android.intent.extra.STREAM=file://" + Path.Combine(sdcard, "android_logs.txt"), Device.LastExternalIntent.ToString());
                 Assert.Contains("Verifone Point registered at 127.0.0.1:9001", File.ReadAllText(Path.Combine(sdcard, "android_logs.txt")));
                 Device.ChooseMenu("log_save_file_and_database");
-                Assert.Contains("android.intent.extra.STREAM=file://" + Path.Combine(sdcard, "MelriVikMobilePos.db3"), Device.LastExternalIntent.ToString());
-                Assert.True(File.Exists(Path.Combine(sdcard, "MelriVikMobilePos.db3")));
+                Assert.Contains("act=android.intent.action.SEND_MULTIPLE typ=message/rfc822", Device.LastExternalIntent.ToString());
+                Assert.Contains("android.intent.extra.STREAM=[file://" + Path.Combine(sdcard, "android_logs.txt") + ", content://melrivik.omni.pos.android.fileprovider/cache/MelriVikMobilePos.db3]", Device.LastExternalIntent.ToString());
+                Assert.Contains("Verifone Point registered at 127.0.0.1:9001", File.ReadAllText(Path.Combine(sdcard, "android_logs.txt")));
+                Assert.True(File.Exists(Path.Combine(app.Folder, "cache", "MelriVikMobilePos.db3")));
+                Assert.False(File.Exists(Path.Combine(sdcard, "MelriVikMobilePos.db3")));
 
                 Device.Back();
                 Device.ChooseMenu("Settings");

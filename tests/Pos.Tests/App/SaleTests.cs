@@ -1,4 +1,6 @@
 using Android.App;
+using Android.Support.V7.Widget;
+using Presentation.Adapters;
 using Xunit;
 
 namespace Pos.Tests.App
@@ -86,6 +88,22 @@ namespace Pos.Tests.App
                 Assert.Contains("#PosTotalTotal \"6.39 €\"", app.Screen);
                 Device.Back();
                 Assert.Contains("#RetailPosScreenItemName \"Apples\"", app.Screen);
+            }
+        }
+
+        [Fact]
+        public void RowTappedBeforeTheListLaysItOutDoesNothing()
+        {
+            using (var app = new AppHost())
+            {
+                app.Start();
+                // A row's holder has no position until the list lays it out (as while the list is being updated)
+                var contactTapped = false;
+                var saleLines = new RetailPosAdapter(new Application(), line => { }, () => contactTapped = true);
+                saleLines.OnCreateViewHolder(new RecyclerView(new Application()), 0).ItemView.PerformClick();
+                Assert.False(contactTapped);
+                var rows = new ItemListAdapter<string>(Presentation.Resource.Layout.TenderLineItem, (row, text) => { }, text => { });
+                rows.OnCreateViewHolder(new RecyclerView(new Application()), 0).ItemView.PerformClick();
             }
         }
 

@@ -123,7 +123,7 @@ namespace Presentation.Activities.PluMenu
             pages = new List<PluMenuPage>();
             foreach (var item in items.OrderBy(x => x.PageId).ToList())
             {
-                if (pages.Count == 0 || pages.Count < item.PageId)
+                if (pages.Count == 0 || pages[pages.Count - 1].Items[0].PageId != item.PageId)
                 {
                     pages.Add(new PluMenuPage());
                 }
@@ -170,6 +170,11 @@ namespace Presentation.Activities.PluMenu
         {
             transactionModel = new TransactionModel(Activity, null);
             var view = ViewUtils.Inflate(inflater, Resource.Layout.fragment_plu_menu_item, null);
+
+            if (pluMenuPage == null)
+            {
+                return view;
+            }
 
             foreach (var item in pluMenuPage.Items)
             {

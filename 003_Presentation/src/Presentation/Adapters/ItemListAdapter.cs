@@ -62,7 +62,10 @@ namespace Presentation.Adapters
 
         public void OnClick(View v)
         {
-            clicked(AdapterPosition);
+            if (AdapterPosition != RecyclerView.NoPosition)
+            {
+                clicked(AdapterPosition);
+            }
         }
     }
 }

@@ -30,6 +30,17 @@ namespace Android.Content
             get { return Device.ContentResolver; }
         }
 
+        // The app's private cache folder: a folder in the data folder.
+        public Java.IO.File CacheDir
+        {
+            get
+            {
+                string path = System.IO.Path.Combine(Device.DataFolder, "cache");
+                System.IO.Directory.CreateDirectory(path);
+                return new Java.IO.File(path);
+            }
+        }
+
         public string GetString(int resId)
         {
             return Resources.GetString(resId);

@@ -1,5 +1,6 @@
 // Stand-in for the Android host (Xamarin.Android): android.content.Intent. An explicit intent names its activity class.
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using Android.OS;
 
@@ -9,6 +10,7 @@ namespace Android.Content
     {
         public const string ActionAnswer = "android.intent.action.ANSWER";
         public const string ActionSend = "android.intent.action.SEND";
+        public const string ActionSendMultiple = "android.intent.action.SEND_MULTIPLE";
         public const string CategoryDefault = "android.intent.category.DEFAULT";
         public const string ExtraSubject = "android.intent.extra.SUBJECT";
         public const string ExtraStream = "android.intent.extra.STREAM";
@@ -84,6 +86,11 @@ namespace Android.Content
             return Put(name, value);
         }
 
+        public Intent PutParcelableArrayListExtra(string name, IList<IParcelable> value)
+        {
+            return Put(name, value);
+        }
+
         public Intent PutExtras(Bundle bundle)
         {
             foreach (var pair in bundle.Values)
@@ -93,11 +100,11 @@ namespace Android.Content
             return this;
         }
 
-        // As Android writes it, with the extras: Intent { act=... typ=... extras={name=value, ...} }
+        // As Android writes it, with the extras: Intent { act=... typ=... extras={name=value, name=[value, ...], ...} }
         public override string ToString()
         {
             return "Intent { act=" + Action + (type == null ? "" : " typ=" + type)
-                + (extras == null ? "" : " extras={" + string.Join(", ", extras.Values.Select(x => x.Key + "=" + x.Value)) + "}") + " }";
+                + (extras == null ? "" : " extras={" + string.Join(", ", extras.Values.Select(x => x.Key + "=" + (x.Value is IList<IParcelable> list ? "[" + string.Join(", ", list) + "]" : x.Value))) + "}") + " }";
         }
 
         private Intent Put(string name, object value)

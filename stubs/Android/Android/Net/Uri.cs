@@ -10,6 +10,11 @@ namespace Android.Net
             this.value = value;
         }
 
+        public static Uri Parse(string uriString)
+        {
+            return new Uri(uriString);
+        }
+
         public static Uri FromParts(string scheme, string ssp, string fragment)
         {
             return new Uri(scheme + ":" + ssp + (fragment == null ? "" : "#" + fragment));

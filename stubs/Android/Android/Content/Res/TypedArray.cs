@@ -11,5 +11,9 @@ namespace Android.Content.Res
         {
             return 56;
         }
+
+        public void Recycle()
+        {
+        }
     }
 }

@@ -189,8 +189,9 @@ namespace Presentation.Activities.Base
                 var rectangle = new Rect();
                 Window.DecorView.GetWindowVisibleDisplayFrame(rectangle);
                 var position = rectangle.Top;
-                var actionBarHeight = ObtainStyledAttributes(new[] { Resource.Attribute.actionBarSize })
-                    .GetDimensionPixelSize(0, 0);
+                var attributes = ObtainStyledAttributes(new[] { Resource.Attribute.actionBarSize });
+                var actionBarHeight = attributes.GetDimensionPixelSize(0, 0);
+                attributes.Recycle();
 
                 return new WindowManagerLayoutParams(ViewGroup.LayoutParams.MatchParent, actionBarHeight,
                     WindowManagerTypes.ApplicationPanel, WindowManagerFlags.NotFocusable,
@@ -220,9 +221,13 @@ namespace Presentation.Activities.Base
                 actionBarMessage.SetBackgroundResource(Resource.Color.pos_button_operations);
             }
 
+            var shownMessage = actionBarMessage;
             WindowManager.AddView(actionBarMessage, ActionBarLayoutParams);
             await Task.Delay(2000);
-            RemoveLoadingMessage();
+            if (actionBarMessage == shownMessage)
+            {
+                RemoveLoadingMessage();
+            }
         }
 
         public void RemoveLoadingMessage()

@@ -35,7 +35,10 @@ namespace Presentation.Activities.Log
 
             public void OnClick(View v)
             {
-                itemClicked(AdapterPosition);
+                if (AdapterPosition != RecyclerView.NoPosition)
+                {
+                    itemClicked(AdapterPosition);
+                }
             }
         }
 

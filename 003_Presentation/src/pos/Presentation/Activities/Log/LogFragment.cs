@@ -1,6 +1,7 @@
 using Android.Content;
 using Android.Net;
 using Android.OS;
+using Android.Support.V4.Content;
 using Android.Support.V7.Widget;
 using Android.Views;
 using MelriVik.Omni.Domain.DataModel.Pos.Log;
@@ -131,21 +132,17 @@ namespace Presentation.Activities.Log
             var path = Android.OS.Environment.ExternalStorageDirectory.Path;
 
             var filePath = System.IO.Path.Combine(path, "android_logs.txt");
-            var databaseFilePath = System.IO.Path.Combine(path, "MelriVikMobilePos.db3");
+            var databaseFilePath = System.IO.Path.Combine(Activity.CacheDir.Path, "MelriVikMobilePos.db3");
 
-            if (System.IO.File.Exists(filePath))
-            {
-                System.IO.File.Delete(filePath);
-            }
-
-            var email = new Intent(Intent.ActionSend);
+            var email = new Intent(Intent.ActionSendMultiple);
 
             Java.IO.File fileWithinMyDir = new Java.IO.File(filePath);
             Java.IO.File database = new Java.IO.File(databaseFilePath);
 
             fileWithinMyDir.SetReadable(false, false);
             email.PutExtra(Intent.ExtraSubject, "Logger");
-            email.PutExtra(Intent.ExtraStream, Android.Net.Uri.FromFile(database));
+            email.PutParcelableArrayListExtra(Intent.ExtraStream, new List<IParcelable> { Android.Net.Uri.FromFile(fileWithinMyDir), FileProvider.GetUriForFile(Activity, Activity.PackageName + ".fileprovider", database) });
+            email.AddFlags(ActivityFlags.GrantReadUriPermission);
             email.SetType("message/rfc822");
             Activity.StartActivity(Intent.CreateChooser(email, "Send mail..."));
         }
@@ -171,7 +168,7 @@ namespace Presentation.Activities.Log
 
 	    private void CopyDatabase()
         {
-            Java.IO.File sd = Android.OS.Environment.ExternalStorageDirectory;
+            Java.IO.File sd = Activity.CacheDir;
 
             if (sd.CanWrite())
             {
@@ -187,11 +184,19 @@ namespace Presentation.Activities.Log
 
                 if (currentDB.Exists())
                 {
-                    var src = new Java.IO.FileInputStream(currentDB).Channel;
-                    var dst = new Java.IO.FileOutputStream(backupDB).Channel;
-                    dst.TransferFrom(src, 0, src.Size());
-                    src.Close();
-                    dst.Close();
+                    Java.Nio.Channels.FileChannel src = null;
+                    Java.Nio.Channels.FileChannel dst = null;
+                    try
+                    {
+                        src = new Java.IO.FileInputStream(currentDB).Channel;
+                        dst = new Java.IO.FileOutputStream(backupDB).Channel;
+                        dst.TransferFrom(src, 0, src.Size());
+                    }
+                    finally
+                    {
+                        src?.Close();
+                        dst?.Close();
+                    }
                 }
             }
         }

@@ -11,6 +11,8 @@ namespace Android.Support.V7.Widget
 {
     public class RecyclerView : ViewGroup
     {
+        public const int NoPosition = -1;
+
         private readonly List<ItemDecoration> itemDecorations = new List<ItemDecoration>();
         private readonly List<ViewHolder> rows = new List<ViewHolder>();
         private readonly State state = new State();
