@@ -56,6 +56,22 @@ namespace Pos.Tests.App
         }
 
         [Fact]
+        public void CashNotInMultiplesOfTheRoundOffIsRefused()
+        {
+            using (var app = StartSale())
+            {
+                Device.Tap("payCashButton");
+                AppHost.Numpad("5");
+                Device.Tap("payCashButton");
+                AppHost.Numpad("1.03");
+                Assert.Contains("The cash amount must be a multiple of 0.05.", app.Screen);
+                Device.PressDialogButton("positive");
+                Assert.Contains("#balance \"3.90 €\"", app.Screen);
+                Assert.Single(new TransactionRepository().GetTenderHistory());
+            }
+        }
+
+        [Fact]
         public void CardWithoutTerminalFinishesTheSale()
         {
             using (var app = StartSale())
@@ -102,6 +118,24 @@ namespace Pos.Tests.App
                 Device.PressDialogButton("negative");
                 Assert.Contains("== RetailHomeActivity", app.Screen);
                 Assert.Equal("3 EUR 8.90", Receipt(1).Last());
+            }
+        }
+
+        [Fact]
+        public void CashBackByCardOnAnExchangeThatEvensOut()
+        {
+            using (var app = StartSale("SelectedExternalAccessory=2"))
+            {
+                // The same item comes back: the sale's total is zero
+                Device.Back();
+                Device.ChooseMenu("home");
+                Device.PickRow("drawer", 7);
+                Device.Scan("5701234000001");
+                Device.Tap("PosTotalPay");
+                Assert.Contains("#balance \"0.00 €\"", app.Screen);
+                Device.Tap("payCardButton");
+                AppHost.Numpad("10");
+                Assert.Contains("#amountTextView \"10.00 €\"", app.Screen);
             }
         }
 

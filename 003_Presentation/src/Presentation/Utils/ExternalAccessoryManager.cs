@@ -128,13 +128,11 @@ namespace Presentation.Utils
                         return null;
                     }
                 }
-                else
-                {
-                    var eftDialog = new AsyncDialog(context);
-                    eftDialog.SetMessage(Resource.String.eft_payment_request_error)
-                        .SetPositiveButton(Resource.String.ok);
-                    await eftDialog.Show();
-                }
+
+                var eftDialog = new AsyncDialog(context);
+                eftDialog.SetMessage(Resource.String.eft_payment_request_error)
+                    .SetPositiveButton(Resource.String.ok);
+                await eftDialog.Show();
             }
             finally
             {
@@ -186,14 +184,12 @@ namespace Presentation.Utils
                         return null;
                     }
                 }
-                else
-                {
-                    var eftDialog = new AsyncDialog(context);
 
-                    eftDialog.SetMessage(Resource.String.eft_void_request_error)
-                        .SetPositiveButton(Resource.String.ok);
-                    await eftDialog.Show();
-                }
+                var eftDialog = new AsyncDialog(context);
+
+                eftDialog.SetMessage(Resource.String.eft_void_request_error)
+                    .SetPositiveButton(Resource.String.ok);
+                await eftDialog.Show();
             }
             finally
             {

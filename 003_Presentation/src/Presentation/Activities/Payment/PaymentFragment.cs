@@ -321,6 +321,7 @@ namespace Presentation.Activities.Payment
                             AsyncDialog dialog = new AsyncDialog(base.Activity);
                             dialog.SetMessage(String.Format(base.GetString(Resource.String.CashAmountMustBeInMultiplesOf), this.cashTender.RoundOff)).SetPositiveButton(Resource.String.ButtonOk);
                             await dialog.Show();
+                            return;
                         }
                         else if (!this.transactionModel.AddCashTender(AppData.Transaction, new Money(amount, AppData.Transaction.Terminal.Store.Currency)))
                         {
@@ -368,7 +369,7 @@ namespace Presentation.Activities.Payment
                     if (amount > AppData.Transaction.BalanceAmount.Value && cardTender.ChangeTenderType.RoundOff != 0 && ((amount - AppData.Transaction.BalanceAmount.Value) % cardTender.ChangeTenderType.RoundOff) != 0)
                     {
                         AsyncDialog dialog = new AsyncDialog(base.Activity);
-                        dialog.SetMessage(String.Format(base.GetString(Resource.String.ChangeInCashMustBeInMultiplesOf), this.cashTender.RoundOff)).SetPositiveButton(Resource.String.ButtonOk);
+                        dialog.SetMessage(String.Format(base.GetString(Resource.String.ChangeInCashMustBeInMultiplesOf), cardTender.ChangeTenderType.RoundOff)).SetPositiveButton(Resource.String.ButtonOk);
                         await dialog.Show();
                         return;
                     }

@@ -234,7 +234,8 @@ namespace Presentation.Models {
         public RetailTransaction LoadUnconcludedTransaction() {
             try {
                 return transactionService.GetUnfinishedTransaction(new ServiceContext());
-            } catch (Exception) {
+            } catch (Exception ex) {
+                HandleUIException(ex);
             }
 
             return null;
@@ -306,7 +307,11 @@ namespace Presentation.Models {
             } catch (VoidingDueToTenderlinesExceptions) {
                 ShowDialog(Resource.String.txt_void_transaction_closure_error, null);
                 return false;
-            } catch (Exception) { }
+            } catch (Exception ex) {
+                dialog.Dismiss();
+                await HandleUIExceptionAsync(ex);
+                return false;
+            }
 
             return true;
         }
@@ -493,7 +498,9 @@ namespace Presentation.Models {
             var printerName = string.Empty;
             var progressDialog = new PosProgressDialog(Context);
             progressDialog.SetMessage(Context.GetString(Resource.String.txt_printing));
-            progressDialog.Show();
+            if (showProgressDialog) {
+                progressDialog.Show();
+            }
 
             try {
                 printerName = await transactionService.PrintTenderReceiptAsync(remoteTransactionRepository, tenderLine, printAsCopy, printCustomerReceiptCopy, printMerchantReceiptCopy);
@@ -519,7 +526,9 @@ namespace Presentation.Models {
             var printerName = string.Empty;
             var progressDialog = new PosProgressDialog(Context);
             progressDialog.SetMessage(Context.GetString(Resource.String.txt_printing));
-            progressDialog.Show();
+            if (showProgressDialog) {
+                progressDialog.Show();
+            }
 
             try {
                 foreach (var tenderLine in tenderLines) {
@@ -604,7 +613,7 @@ namespace Presentation.Models {
         public async Task<bool> RequestExternalAccessoryPayment(decimal amount) {
             if (await ValidateCardTenderCanBeAddedToTransaction(new Money(amount, AppData.Transaction.Terminal.Store.Currency))) {
                 //Calculating the tax rate from the transaction. Unfortunetly this is not sent and given to us from the response, we have to calculate it manually.
-                var taxRate = AppData.Transaction.TaxAmount.Value / (AppData.Transaction.GrossAmount.Value - AppData.Transaction.IncomeExpenseAmount.Value);
+                var taxRate = AppData.Transaction.GrossAmount.Value == AppData.Transaction.IncomeExpenseAmount.Value ? 0m : AppData.Transaction.TaxAmount.Value / (AppData.Transaction.GrossAmount.Value - AppData.Transaction.IncomeExpenseAmount.Value);
                 var breakdown = new AmountBreakdown {
                     TotalAmount = amount
                 };
@@ -614,6 +623,7 @@ namespace Presentation.Models {
                     breakdown.CashBackAmount = amount - Math.Abs(AppData.Transaction.BalanceAmount.Value);
                     breakdown.TaxAmount = taxRate * Math.Abs(AppData.Transaction.BalanceAmount.Value);
                 } else {
+                    breakdown.BaseAmount = amount;
                     breakdown.TaxAmount = taxRate * Math.Abs(amount);
                 }
 
@@ -655,7 +665,7 @@ namespace Presentation.Models {
                     if (paymentResponse.AuthorizationStatus == AuthorizationStatus.Offline) {
                         if (MPOSFeatures.PrintPaymentReceiptsWithRetailTransactionReceipt == false && printReceipts) {
                             var dialog = new AsyncDialog(Context);
-                            dialog.SetTitle(Resource.String.txt_paymentReceipt).SetMessage(Context.GetString(Resource.String.txt_printasktitle)).SetPositiveButton(Resource.String.yes).SetNegativeButton(Resource.String.no);
+                            dialog.SetTitle(Resource.String.txt_offlineReceipt).SetMessage(Context.GetString(Resource.String.txt_printasktitle)).SetPositiveButton(Resource.String.yes).SetNegativeButton(Resource.String.no);
                             var result = await dialog.Show();
 
                             if (result == AsyncDialog.PosDialogResult.Sucess) {
@@ -685,7 +695,7 @@ namespace Presentation.Models {
                     else if (paymentResponse.AuthorizationStatus == AuthorizationStatus.Sucessful) {
                         if (MPOSFeatures.PrintPaymentReceiptsWithRetailTransactionReceipt == false && printReceipts) {
                             var dialog = new AsyncDialog(Context);
-                            dialog.SetTitle(Resource.String.txt_offlineReceipt).SetMessage(Context.GetString(Resource.String.txt_printasktitle)).SetPositiveButton(Resource.String.yes).SetNegativeButton(Resource.String.no);
+                            dialog.SetTitle(Resource.String.txt_paymentReceipt).SetMessage(Context.GetString(Resource.String.txt_printasktitle)).SetPositiveButton(Resource.String.yes).SetNegativeButton(Resource.String.no);
                             var result = await dialog.Show();
 
                             if (result == AsyncDialog.PosDialogResult.Sucess) {
