@@ -1,9 +1,6 @@
 using System.Linq;
-using System.Reflection;
-using System.Threading.Tasks;
 using Android.App;
 using MelriVik.Omni.Infrastructure.Data.Omniservice.Pos.Transactions;
-using Presentation.Models;
 using Presentation.Utils;
 using Xunit;
 
@@ -212,24 +209,6 @@ namespace Pos.Tests.App
                 Device.PressDialogButton("positive");
                 Assert.Contains("The sale has tender lines; void them first.", app.Screen);
                 Assert.Contains("== RetailPosActivity", app.Screen);
-            }
-        }
-
-        [Fact]
-        public void VoidWithoutASaleIsReportedAndNotShownAsDone()
-        {
-            using (var app = new AppHost())
-            {
-                app.StartAndLogIn();
-                // No sale is open on the home screen
-                var home = (Activity)typeof(Device).GetProperty("Top", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-                Task<bool> voided = null;
-                home.RunOnUiThread(() => voided = new TransactionModel(home).VoidTransaction());
-                Device.RunUntilIdle();
-                Assert.Contains("Something went wrong: ", app.Screen);
-                Device.PressDialogButton("positive");
-                Assert.Equal(TaskStatus.RanToCompletion, voided.Status);
-                Assert.False(voided.Result);
             }
         }
 

@@ -29,6 +29,10 @@ namespace Pos.Tests.App
                 Assert.Contains("== RetailPosActivity", app.Screen);
                 Assert.Contains("#RetailPosScreenItemName \"Coffee beans 500 g\"", app.Screen);
                 Assert.Contains("#PosTotalItems \"Items: 2.234\"", app.Screen);
+                // A weighed item with variants keeps its weight through the choice of variant
+                Device.Scan("2300043007508");
+                Device.PickRow("SelectVariantList", 0);
+                Assert.Contains("#RetailPosScreenItemQty \"Qty: 0.75", app.Screen);
             }
         }
 

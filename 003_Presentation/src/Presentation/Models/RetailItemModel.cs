@@ -178,7 +178,7 @@ namespace Presentation.Models
             var transactionModel = new TransactionModel(Context);
             if (result.RetailItem.SelectedVariant == null && RetailItemHasVariant(result.RetailItem.Id))
             {
-                transactionModel.AddItemToRetailTransaction(result.RetailItem, (int)(qty * result.Qty));
+                transactionModel.AddItemToRetailTransaction(result.RetailItem, qty * result.Qty);
             }
             else
             {

@@ -76,6 +76,11 @@ namespace Android.Content
             return Put(name, value);
         }
 
+        public Intent PutExtra(string name, double value)
+        {
+            return Put(name, value);
+        }
+
         public Intent PutExtra(string name, bool value)
         {
             return Put(name, value);

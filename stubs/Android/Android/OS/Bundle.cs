@@ -44,6 +44,11 @@ namespace Android.OS
             return Values.TryGetValue(key, out object value) && value is int i ? i : 0;
         }
 
+        public double GetDouble(string key)
+        {
+            return Values.TryGetValue(key, out object value) && value is double d ? d : 0;
+        }
+
         public void PutBoolean(string key, bool value)
         {
             Values[key] = value;

@@ -25,7 +25,7 @@ namespace Presentation.Activities.SelectVariant
 
         private RetailItem item;
         private SelectVariantMode mode;
-        private int qty;
+        private decimal qty;
 
         protected override void OnCreate(Bundle bundle)
         {
@@ -34,7 +34,7 @@ namespace Presentation.Activities.SelectVariant
             SupportActionBar.SetDisplayHomeAsUpEnabled(true);
 
             mode = (SelectVariantMode)Intent.Extras.GetInt("VariantMode");
-            qty = Intent.Extras.ContainsKey("RetailItemQty") ? Intent.Extras.GetInt("RetailItemQty") : 1;
+            qty = Intent.Extras.ContainsKey("RetailItemQty") ? (decimal)Intent.Extras.GetDouble("RetailItemQty") : 1;
             item = new RetailItemModel(this).GetRetailItemById(Intent.Extras.GetString("RetailItemId"));
             Title = item.Description;
 

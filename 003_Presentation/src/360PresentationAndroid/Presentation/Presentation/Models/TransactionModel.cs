@@ -58,7 +58,7 @@ namespace Presentation.Models {
 
         #region Retail
 
-        public void AddItemToRetailTransaction(RetailItem item, int qty = 1) {
+        public void AddItemToRetailTransaction(RetailItem item, decimal qty = 1) {
             RetailItemModel retailItemModel = new RetailItemModel(Context);
             bool hasVariant = retailItemModel.RetailItemHasVariant(item.Id);
 
@@ -66,7 +66,7 @@ namespace Presentation.Models {
                 Intent intent = new Intent();
                 intent.SetClass(Context, typeof(SelectVariantActivity));
                 intent.PutExtra("RetailItemId", item.Id);
-                intent.PutExtra("RetailItemQty", qty);
+                intent.PutExtra("RetailItemQty", (double)qty);
                 Context.StartActivity(intent);
                 return;
             }
@@ -530,9 +530,11 @@ namespace Presentation.Models {
                 progressDialog.Show();
             }
 
+            var printed = 0;
             try {
                 foreach (var tenderLine in tenderLines) {
                     printerName = await transactionService.PrintTenderReceiptAsync(remoteTransactionRepository, tenderLine, printAsCopy, printCustomerReceiptCopy, printMerchantReceiptCopy);
+                    printed++;
                 }
             } catch (Exception) {
                 var dialog = new AsyncDialog(Context);
@@ -542,7 +544,7 @@ namespace Presentation.Models {
                 var result = await dialog.Show();
 
                 if (result == AsyncDialog.PosDialogResult.Sucess) {
-                    printerName = await PrintTenderLineReceipts(tenderLines, printAsCopy, printCustomerReceiptCopy, printMerchantReceiptCopy, false);
+                    printerName = await PrintTenderLineReceipts(tenderLines.Skip(printed).ToList(), printAsCopy, printCustomerReceiptCopy, printMerchantReceiptCopy, false);
                 } else {
                     printerName = string.Empty;
                 }
