@@ -85,11 +85,10 @@ namespace MelriVik.Omni.Infrastructure.Data.Omniservice.Pos.Items
             request.StoreId = terminal.Store.Id;
             request.TerminalId = terminal.Id;
 
-            ItemPriceCheckLineRequest itemPriceCheckLineRequest = null;
             int count = 1;
             foreach (var item in items)
             {
-                itemPriceCheckLineRequest = new ItemPriceCheckLineRequest();
+                var itemPriceCheckLineRequest = new ItemPriceCheckLineRequest();
 
                 itemPriceCheckLineRequest.LineType = 0;
                 itemPriceCheckLineRequest.BarcodeId = String.Empty; if (item.Barcode != null) itemPriceCheckLineRequest.BarcodeId = item.Barcode.Id;
@@ -104,10 +103,9 @@ namespace MelriVik.Omni.Infrastructure.Data.Omniservice.Pos.Items
                 request.ItemPriceCheckLineRequests.Add(itemPriceCheckLineRequest);
             }
 
-            var response = new ItemPriceCheckResponse();
             string function = "ItemPriceCheck";
             var dataObject = new { request = request };
-            response = PostData<ItemPriceCheckResponse>(dataObject, function, 0);
+            var response = PostData<ItemPriceCheckResponse>(dataObject, function, 0);
 
             foreach (var lineResponse in response.ItemPriceCheckLineResponses)
             {
@@ -137,11 +135,10 @@ namespace MelriVik.Omni.Infrastructure.Data.Omniservice.Pos.Items
             request.StoreId = transaction.Terminal.Store.Id;
             request.TerminalId = transaction.Terminal.Id;
 
-            ItemPriceCheckLineRequest itemPriceCheckLineRequest = null;
             int count = 1;
             foreach (var item in items)
             {
-                itemPriceCheckLineRequest = new ItemPriceCheckLineRequest();
+                var itemPriceCheckLineRequest = new ItemPriceCheckLineRequest();
 
                 itemPriceCheckLineRequest.LineType = 0;
                 itemPriceCheckLineRequest.BarcodeId = String.Empty; if (item.Barcode != null) itemPriceCheckLineRequest.BarcodeId = item.Barcode.Id;
@@ -156,10 +153,9 @@ namespace MelriVik.Omni.Infrastructure.Data.Omniservice.Pos.Items
                 request.ItemPriceCheckLineRequests.Add(itemPriceCheckLineRequest);
             }
 
-            var response = new ItemPriceCheckResponse();
             string function = "ItemPriceCheck";
             var dataObject = new { request = request };
-            response = PostData<ItemPriceCheckResponse>(dataObject, function, 0);
+            var response = PostData<ItemPriceCheckResponse>(dataObject, function, 0);
 
             foreach (var lineResponse in response.ItemPriceCheckLineResponses)
             {
