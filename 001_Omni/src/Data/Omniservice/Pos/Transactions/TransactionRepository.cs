@@ -80,8 +80,7 @@ namespace MelriVik.Omni.Infrastructure.Data.Omniservice.Pos.Transactions
                 arg = retailTransaction
             };
 
-            var result = PostData<OffLineRetailTransactionActionResult>(parameters, serviceMethod);
-            return result;
+            return PostData<OffLineRetailTransactionActionResult>(parameters, serviceMethod);
         }
 
         public void SuspendRetailTransaction(RetailTransaction retailTransaction, string identifier)
@@ -104,8 +103,7 @@ namespace MelriVik.Omni.Infrastructure.Data.Omniservice.Pos.Transactions
                 storeId
             };
 
-            var results = PostData<List<SuspendedTransaction>>(parameters, serviceMethod);
-            return results;
+            return PostData<List<SuspendedTransaction>>(parameters, serviceMethod);
         }
 
         public RetailTransaction GetSuspendedRetailTransaction(string id, ILocalTransactionRepository localTransactionRepository, ILocalTerminalRepository terminalRepository, IStaffRepository staffRepository,ICurrencyRepository currencyRepository, ITenderTypeRepository tenderTypeRepository, ILocalItemRepository itemRepository)
@@ -128,8 +126,7 @@ namespace MelriVik.Omni.Infrastructure.Data.Omniservice.Pos.Transactions
                 accountId = string.Empty,
                 receiptNumber = receiptNumber
             };
-            var results = PostData<LoyTransaction>(parameters, serviceMethod);
-            return results;
+            return PostData<LoyTransaction>(parameters, serviceMethod);
         }
 
         public List<LoyTransaction> TransactionSearch(string cardId, string accountId, string searchKey)
@@ -320,8 +317,7 @@ namespace MelriVik.Omni.Infrastructure.Data.Omniservice.Pos.Transactions
                 arg = slip
             };
 
-            bool result = PostData<Boolean>(parameters, serviceMethod);
-            return result;
+            return PostData<Boolean>(parameters, serviceMethod);
         }
 
         public void PrintSettlement(string storeId, string terminalId, string staffId, Dictionary<string, string> receiptInfo)
@@ -346,7 +342,7 @@ namespace MelriVik.Omni.Infrastructure.Data.Omniservice.Pos.Transactions
             {
                 arg = printSettlementRequest
             };
-            string result = PostData<String>(parameters, serviceMethod);
+            PostData<String>(parameters, serviceMethod);
         }
 
         public HospTransactionActionResult PostHospTransaction(HospTransaction hospTransaction)
