@@ -45,10 +45,10 @@ namespace MelriVik.Omni.Infrastructure.Data.Omniservice.Pos.Recommendations
         public bool IsActive()
         {
             const string URL = "RecommendedActive";
-            var reqnul = new
+            var req = new
             {
             };
-            return PostData<bool>(reqnul, URL);
+            return PostData<bool>(req, URL);
         }
     }
 }
