@@ -72,8 +72,7 @@ namespace MelriVik.Omni.Domain.Services.Pos.Hospitality
 
         public HospType GetHospType(string hospitalityTypeId, string storeId)
         {
-            HospType result = hospitalityRepository.GetHospTypeById(hospitalityTypeId, storeId);
-            return result;
+            return hospitalityRepository.GetHospTypeById(hospitalityTypeId, storeId);
         }
 
         public async Task<HospType> GetTypeAsync(string hospitalityTypeId, string storeId)
@@ -88,14 +87,12 @@ namespace MelriVik.Omni.Domain.Services.Pos.Hospitality
 
         public List<RestaurantMenuType> GetRestaurantMenuTypes(string storeId)
         {
-            List<RestaurantMenuType> result = hospitalityRepository.GetRestaurantMenuTypesByStoreId(storeId);
-            return result;
+            return hospitalityRepository.GetRestaurantMenuTypesByStoreId(storeId);
         }
 
         public RestaurantMenuType GetRestaurantMenuType(string storeId, string orderId)
         {
-            RestaurantMenuType result = hospitalityRepository.GetRestaurantMenuTypeByIds(storeId, orderId);
-            return result;
+            return hospitalityRepository.GetRestaurantMenuTypeByIds(storeId, orderId);
         }
 
         public List<HospStandardText> GetStandardTexts()

@@ -80,7 +80,7 @@ namespace MelriVik.Omni.Domain.Services.Pos.Transactions
 
         public RetailTransaction AddCustomerToRetailTransaction(RetailTransaction transaction, Customer customer)
         {
-            ((PayableTransaction)transaction).AddCustomer(customer, true);
+            transaction.AddCustomer(customer, true);
             return transaction;
         }
 
@@ -223,8 +223,7 @@ namespace MelriVik.Omni.Domain.Services.Pos.Transactions
 
         private HospItem FindAndCloneUnknownHospItemAndModifiersFromMenus(UnknownHospItem unknownHospItem, MobileMenu mobileMenu)
         {
-            HospItem item = null;
-            return item;
+            return null;
         }
         #endregion Private Methods
 
