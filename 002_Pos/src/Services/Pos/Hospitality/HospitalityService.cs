@@ -55,10 +55,6 @@ namespace MelriVik.Omni.Domain.Services.Pos.Hospitality
             request.SaleType = hospitalityType.Id;
             request.ActionCode = actionToPerform.Id;
             request.CoverNumber = coverNumber;
-            request.StoreId = terminal.Store.Id;
-            request.TerminalId = terminal.Id;
-            request.StaffId = terminal.Staff.Id;
-            request.SaleType = hospitalityType.Id;
             request.DiningTableId = System.Convert.ToInt32(diningTable.Id);
             request.MainStatus = System.Convert.ToInt32(diningTable.MainStatusId);
             request.ReceiptNumber = receiptNumber;
