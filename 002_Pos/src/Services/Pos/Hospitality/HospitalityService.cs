@@ -55,10 +55,6 @@ namespace MelriVik.Omni.Domain.Services.Pos.Hospitality
             request.SaleType = hospitalityType.Id;
             request.ActionCode = actionToPerform.Id;
             request.CoverNumber = coverNumber;
-            request.StoreId = terminal.Store.Id;
-            request.TerminalId = terminal.Id;
-            request.StaffId = terminal.Staff.Id;
-            request.SaleType = hospitalityType.Id;
             request.DiningTableId = System.Convert.ToInt32(diningTable.Id);
             request.MainStatus = System.Convert.ToInt32(diningTable.MainStatusId);
             request.ReceiptNumber = receiptNumber;
@@ -72,8 +68,7 @@ namespace MelriVik.Omni.Domain.Services.Pos.Hospitality
 
         public HospType GetHospType(string hospitalityTypeId, string storeId)
         {
-            HospType result = hospitalityRepository.GetHospTypeById(hospitalityTypeId, storeId);
-            return result;
+            return hospitalityRepository.GetHospTypeById(hospitalityTypeId, storeId);
         }
 
         public async Task<HospType> GetTypeAsync(string hospitalityTypeId, string storeId)
@@ -88,14 +83,12 @@ namespace MelriVik.Omni.Domain.Services.Pos.Hospitality
 
         public List<RestaurantMenuType> GetRestaurantMenuTypes(string storeId)
         {
-            List<RestaurantMenuType> result = hospitalityRepository.GetRestaurantMenuTypesByStoreId(storeId);
-            return result;
+            return hospitalityRepository.GetRestaurantMenuTypesByStoreId(storeId);
         }
 
         public RestaurantMenuType GetRestaurantMenuType(string storeId, string orderId)
         {
-            RestaurantMenuType result = hospitalityRepository.GetRestaurantMenuTypeByIds(storeId, orderId);
-            return result;
+            return hospitalityRepository.GetRestaurantMenuTypeByIds(storeId, orderId);
         }
 
         public List<HospStandardText> GetStandardTexts()
