@@ -7,7 +7,7 @@ using MelriVik.Omni.GUIExtensions.Android.Dialog;
 using Presentation.Activities.Base;
 using Presentation.Activities.RetailHomeFunctions;
 using Presentation.Activities.RetailPosReturn;
-using Presentation.Activities.SuspnededTransactions;
+using Presentation.Activities.SuspendedTransactions;
 using Android.Support.V4.App;
 using Presentation.Activities.RetailPos;
 using Presentation.Activities.RetailScanLookup;

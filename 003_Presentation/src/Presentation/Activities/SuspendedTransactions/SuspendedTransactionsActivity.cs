@@ -13,7 +13,7 @@ using Presentation.Adapters;
 using Presentation.Models;
 using Presentation.Utils;
 
-namespace Presentation.Activities.SuspnededTransactions
+namespace Presentation.Activities.SuspendedTransactions
 {
     // The transactions suspended in this store; a tap resumes one in the sale screen.
     [Activity(ConfigurationChanges = ConfigChanges.Orientation | ConfigChanges.ScreenSize)]
