@@ -40,7 +40,7 @@ namespace Presentation.Activities.Base
 
         protected override void OnCreate(Bundle bundle)
         {
-            SetStartingOrientaion();
+            SetStartingOrientation();
             base.OnCreate(bundle);
 
             // because of problem in android
@@ -89,7 +89,7 @@ namespace Presentation.Activities.Base
             base.OnAttachFragment(fragment);
         }
 
-        protected virtual void SetStartingOrientaion()
+        protected virtual void SetStartingOrientation()
         {
             if (IsTablet)
             {

@@ -76,9 +76,9 @@ namespace Presentation.Activities.CustomerSearch
             };
 
             searchType = view.FindViewById<Spinner>(Resource.Id.spinner);
-            var adapter2 = new ArrayAdapter<string>(Activity, Android.Resource.Layout.SimpleSpinnerItem, contactSearchTypeNames);
-            adapter2.SetDropDownViewResource(Android.Resource.Layout.SimpleSpinnerDropDownItem);
-            searchType.Adapter = adapter2;
+            var searchTypeAdapter = new ArrayAdapter<string>(Activity, Android.Resource.Layout.SimpleSpinnerItem, contactSearchTypeNames);
+            searchTypeAdapter.SetDropDownViewResource(Android.Resource.Layout.SimpleSpinnerDropDownItem);
+            searchType.Adapter = searchTypeAdapter;
             searchType.SetSelection(availableContactSearchTypes.IndexOf(CustomerSearchType.All));
 
             return view;

@@ -127,7 +127,7 @@ namespace Presentation.Activities.Log
             }
         }
 
-        private void SendEmailAndDatapase()
+        private void SendEmailAndDatabase()
         {
             var path = Android.OS.Environment.ExternalStorageDirectory.Path;
 
@@ -220,7 +220,7 @@ namespace Presentation.Activities.Log
             {
                 SaveTextLogs();
                 CopyDatabase();
-                SendEmailAndDatapase();
+                SendEmailAndDatabase();
             }
             catch (Exception)
             {

@@ -159,11 +159,11 @@ namespace Presentation.Activities.RetailHome
             StartActivity(pos);
         }
 
-        public void Logoff(bool returnUser = false, bool showConfimation = true)
+        public void Logoff(bool returnUser = false, bool showConfirmation = true)
         {
             if (Activity is RetailHomeActivity)
             {
-                (Activity as RetailHomeActivity).Logoff(returnUser, showConfimation);
+                (Activity as RetailHomeActivity).Logoff(returnUser, showConfirmation);
             }
         }
 

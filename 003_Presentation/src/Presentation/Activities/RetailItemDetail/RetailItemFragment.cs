@@ -34,7 +34,7 @@ namespace Presentation.Activities.RetailItemDetail
         private const int OverrideQtyRequestCode = 0;
         private const int OverridePriceRequestCode = 1;
         private const int LineDiscountAmountRequestCode = 2;
-        private const int LineDiscountPercentigeRequestCode = 3;
+        private const int LineDiscountPercentageRequestCode = 3;
         private const int SelectUomRequestCode = 10;
         private TransactionModel transactionModel;
         private RetailItemModel retailItemModel;
@@ -443,7 +443,7 @@ namespace Presentation.Activities.RetailItemDetail
                     discountPercentageIntent.PutExtra("NumpadMode", 3);
                     discountPercentageIntent.PutExtra("NumpadTitle", Resources.GetString(Resource.String.dialog_line_discount_perc));
                     discountPercentageIntent.PutExtra("NumpadPrompt", Resources.GetString(Resource.String.prompt_enter_line_discount_perc));
-                    StartActivityForResult(discountPercentageIntent, LineDiscountPercentigeRequestCode);
+                    StartActivityForResult(discountPercentageIntent, LineDiscountPercentageRequestCode);
                     break;
             }
             return false;
@@ -475,7 +475,7 @@ namespace Presentation.Activities.RetailItemDetail
                         transactionModel.LineDiscountAmount(saleLine, lineDiscountAmount);
                         Update();
                         break;
-                    case LineDiscountPercentigeRequestCode:
+                    case LineDiscountPercentageRequestCode:
                         decimal lineDiscountPercentage;
                         decimal.TryParse(data.Extras.GetString("NumpadResult"), out lineDiscountPercentage);
                         transactionModel.LineDiscountPercentage(saleLine, lineDiscountPercentage);

@@ -18,11 +18,11 @@ namespace Presentation.Activities.RetailItemStock
 
             if (bundle == null)
             {
-                var retailItemSoreStockFragment = RetailItemStockFragment.NewInstance();
-                retailItemSoreStockFragment.Arguments = Intent.Extras;
+                var retailItemStoreStockFragment = RetailItemStockFragment.NewInstance();
+                retailItemStoreStockFragment.Arguments = Intent.Extras;
 
                 var transaction = SupportFragmentManager.BeginTransaction();
-                transaction.Replace(ContentId, retailItemSoreStockFragment);
+                transaction.Replace(ContentId, retailItemStoreStockFragment);
                 transaction.Commit();
             }
         }
