@@ -31,7 +31,7 @@ namespace Presentation.Activities.Log
             tabLayout.TabMode = TabLayout.ModeScrollable;
             tabLayout.TabGravity = TabLayout.GravityCenter;
 
-            if ((int)Build.VERSION.SdkInt >= 21)
+            if (Build.VERSION.SdkInt >= BuildVersionCodes.Lollipop)
             {
                 tabLayout.Elevation = SupportActionBar.Elevation;
                 SupportActionBar.Elevation = 0;

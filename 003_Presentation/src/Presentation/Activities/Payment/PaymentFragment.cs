@@ -251,7 +251,7 @@ namespace Presentation.Activities.Payment
                     var numpadActivity = new Intent();
                     numpadActivity.SetClass(base.Activity, typeof(NumpadActivity));
                     numpadActivity.PutExtra("NumpadDefaultAmount", amount.RoundForDisplay(false, DecimalUtils.GetDecimalFormat(base.Activity)));
-                    numpadActivity.PutExtra("NumpadMode", PayLoyaltyPointsResultCode);
+                    numpadActivity.PutExtra("NumpadMode", (int)NumpadMode.Points);
                     numpadActivity.PutExtra("NumpadCurrency", "LOY");
                     numpadActivity.PutExtra("NumpadMax", amount.RoundForDisplay(false, DecimalUtils.GetDecimalFormat(base.Activity)));
                     numpadActivity.PutExtra("NumpadTitle", base.Resources.GetString(Resource.String.Amount));
@@ -266,7 +266,7 @@ namespace Presentation.Activities.Payment
                     cashNumpadActivity.SetClass(base.Activity, typeof(NumpadActivity));
                     cashNumpadActivity.PutExtra("NumpadOriginalAmount", defaultCashAmount);
                     cashNumpadActivity.PutExtra("NumpadDefaultAmount", defaultCashAmountFixed);
-                    cashNumpadActivity.PutExtra("NumpadMode", 4);
+                    cashNumpadActivity.PutExtra("NumpadMode", (int)NumpadMode.Cash);
                     cashNumpadActivity.PutExtra("NumpadTitle", base.Resources.GetString(Resource.String.CashAmount));
                     cashNumpadActivity.PutExtra("NumpadPrompt", GetString(Resource.String.EnterAmount));
 
@@ -283,7 +283,7 @@ namespace Presentation.Activities.Payment
                     var cardNumpadActivity = new Intent();
                     cardNumpadActivity.SetClass(base.Activity, typeof(NumpadActivity));
                     cardNumpadActivity.PutExtra("NumpadDefaultAmount", AppData.Transaction.BalanceAmount.Value.ToString(DecimalUtils.GetCultureInfo(DecimalUtils.GetDecimalFormat(Activity))));
-                    cardNumpadActivity.PutExtra("NumpadMode", 0);
+                    cardNumpadActivity.PutExtra("NumpadMode", (int)NumpadMode.Money);
                     cardNumpadActivity.PutExtra("NumpadTitle", base.Resources.GetString(Resource.String.CardAmount));
                     cardNumpadActivity.PutExtra("NumpadPrompt", GetString(Resource.String.EnterAmount));
                     StartActivityForResult(cardNumpadActivity, PayCardResultCode);

@@ -374,7 +374,7 @@ namespace Presentation.Activities.RetailItemDetail
                 case Resource.Id.qty:
                     var overrideQtyIntent = new Intent();
                     overrideQtyIntent.SetClass(Activity, typeof(NumpadActivity));
-                    overrideQtyIntent.PutExtra("NumpadMode", 1);
+                    overrideQtyIntent.PutExtra("NumpadMode", (int)NumpadMode.Quantity);
                     overrideQtyIntent.PutExtra("NumpadTitle", Resources.GetString(Resource.String.item_qty_override));
                     overrideQtyIntent.PutExtra("NumpadPrompt", Resources.GetString(Resource.String.item_new_qty));
                     overrideQtyIntent.PutExtra("NumpadMax", 10000.ToString());
@@ -384,7 +384,7 @@ namespace Presentation.Activities.RetailItemDetail
                 case Resource.Id.pricePerUnit:
                     var overridePriceIntent = new Intent();
                     overridePriceIntent.SetClass(Activity, typeof(NumpadActivity));
-                    overridePriceIntent.PutExtra("NumpadMode", 0);
+                    overridePriceIntent.PutExtra("NumpadMode", (int)NumpadMode.Money);
                     overridePriceIntent.PutExtra("NumpadTitle", Resources.GetString(Resource.String.item_price_override));
                     overridePriceIntent.PutExtra("NumpadPrompt", Resources.GetString(Resource.String.item_new_price));
                     overridePriceIntent.PutExtra("NumpadDefaultAmount", saleLine.UnitPriceWithTax.Value.ToString());
@@ -426,7 +426,7 @@ namespace Presentation.Activities.RetailItemDetail
                         discountAmountIntent.PutExtra("NumpadDefaultAmount", saleLine.LineDiscount.Amount.Value.ToString());
                     }
 
-                    discountAmountIntent.PutExtra("NumpadMode", 0);
+                    discountAmountIntent.PutExtra("NumpadMode", (int)NumpadMode.Money);
                     discountAmountIntent.PutExtra("NumpadTitle", Resources.GetString(Resource.String.dialog_line_discount_amt));
                     discountAmountIntent.PutExtra("NumpadPrompt", Resources.GetString(Resource.String.prompt_enter_line_discount_amt));
                     StartActivityForResult(discountAmountIntent, LineDiscountAmountRequestCode);
@@ -440,7 +440,7 @@ namespace Presentation.Activities.RetailItemDetail
                         discountPercentageIntent.PutExtra("NumpadDefaultAmount", saleLine.LineDiscount.Percentage.ToString());
                     }
 
-                    discountPercentageIntent.PutExtra("NumpadMode", 3);
+                    discountPercentageIntent.PutExtra("NumpadMode", (int)NumpadMode.Percent);
                     discountPercentageIntent.PutExtra("NumpadTitle", Resources.GetString(Resource.String.dialog_line_discount_perc));
                     discountPercentageIntent.PutExtra("NumpadPrompt", Resources.GetString(Resource.String.prompt_enter_line_discount_perc));
                     StartActivityForResult(discountPercentageIntent, LineDiscountPercentageRequestCode);
