@@ -387,7 +387,7 @@ namespace Presentation.Activities.Payment
                         var paymentSettingsType = (ExternalAccessoryType)PreferenceUtils.GetInt(this.Context, "SelectedExternalAccessory", 0);
                         if (paymentSettingsType == ExternalAccessoryType.Verifone)
                         {
-                            PosProgressDialog progressDialog = new PosProgressDialog((Context)base.Activity);
+                            PosProgressDialog progressDialog = new PosProgressDialog(base.Activity);
                             progressDialog.SetMessage(base.GetString(Resource.String.TransactionSigningText));
 
                             // show progress dialog for 3 sec.

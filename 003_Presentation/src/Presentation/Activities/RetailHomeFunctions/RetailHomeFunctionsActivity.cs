@@ -78,7 +78,7 @@ namespace Presentation.Activities.RetailHomeFunctions
 
             var scanner = new MobileBarcodeScanner();
             var scanResult = await scanner.Scan(scanOptions);
-            if (!string.IsNullOrEmpty(scanResult != null ? scanResult.Text : (string)null))
+            if (!string.IsNullOrEmpty(scanResult != null ? scanResult.Text : null))
             {
                 var returnTransaction = new Intent();
                 returnTransaction.SetClass(Activity, typeof(RetailPosReturn.RetailPosReturnActivity));

@@ -243,13 +243,13 @@ namespace Presentation.Activities.RetailPos
         {
             base.OnActivityResult(requestCode, resultCode, data);
 
-            if (requestCode == TotalDiscountPercentResult && (int)resultCode == (int)Result.Ok)
+            if (requestCode == TotalDiscountPercentResult && resultCode == Result.Ok)
             {
                 decimal result;
                 decimal.TryParse(data.Extras.GetString(NumpadExtras.Result), out result);
                 transactionModel.SetTransactionManualDiscountPercent(result);
             }
-            if (requestCode == TotalDiscountAmountResult && (int)resultCode == (int)Result.Ok)
+            if (requestCode == TotalDiscountAmountResult && resultCode == Result.Ok)
             {
                 decimal result;
                 decimal.TryParse(data.Extras.GetString(NumpadExtras.Result), out result);

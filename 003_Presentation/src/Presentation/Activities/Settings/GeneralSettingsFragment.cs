@@ -218,7 +218,7 @@ namespace Presentation.Activities.Settings
 
 		public void OnItemSelected(AdapterView parent, View view, int position, long id)
 		{
-			switch (((View)parent).Id)
+			switch (parent.Id)
 			{
 				case Resource.Id.settingsLanguageSpinner:
 					var selectedLanguage = LocaleUtils.SupportedLanguages[position];
