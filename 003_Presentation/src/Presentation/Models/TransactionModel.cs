@@ -274,8 +274,7 @@ namespace Presentation.Models {
             var result = await dialog.Show();
 
             if (result == AsyncDialog.PosDialogResult.Sucess) {
-                var success = await VoidTransaction();
-                return success;
+                return await VoidTransaction();
             }
             return false;
         }
@@ -341,8 +340,7 @@ namespace Presentation.Models {
                 var result = await dialog.Show();
 
                 if (result == AsyncDialog.PosDialogResult.Sucess) {
-                    var success = await SuspendTransactionRemotelyAsync(dialog.EditText.Text, false);
-                    return success;
+                    return await SuspendTransactionRemotelyAsync(dialog.EditText.Text, false);
                 }
             }
             return false;

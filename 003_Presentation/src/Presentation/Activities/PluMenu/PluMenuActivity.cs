@@ -69,8 +69,7 @@ namespace Presentation.Activities.PluMenu
 
         public static PluMenuFragment NewInstance()
         {
-            var frag = new PluMenuFragment();
-            return frag;
+            return new PluMenuFragment();
         }
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
@@ -162,8 +161,7 @@ namespace Presentation.Activities.PluMenu
 
         public static PluMenuItemFragment NewInstance(PluMenuPage page)
         {
-            var frag = new PluMenuItemFragment() { pluMenuPage = page };
-            return frag;
+            return new PluMenuItemFragment() { pluMenuPage = page };
         }
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)

@@ -105,8 +105,7 @@ namespace Presentation.Activities.RetailHome
 
         public static RetailHomeFragment NewInstance()
         {
-            var frag = new RetailHomeFragment();
-            return frag;
+            return new RetailHomeFragment();
         }
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)

@@ -53,8 +53,7 @@ namespace Presentation.Activities.RetailItemDetail
 
         public static RetailItemFragment NewInstance(bool hasBarcodeScanner)
         {
-            var instance = new RetailItemFragment { HasBarcodeScanner = hasBarcodeScanner };
-            return instance;
+            return new RetailItemFragment { HasBarcodeScanner = hasBarcodeScanner };
         }
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
