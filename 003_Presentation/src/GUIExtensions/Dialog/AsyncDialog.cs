@@ -1,5 +1,5 @@
-// The maker's GUI extension library (MelriVik.Omni.GUIExtensions), written from the app's calls: an alert
-// dialog whose Show() can be awaited for the button pressed.
+// The maker's GUI extension library (MelriVik.Omni.GUIExtensions): an alert dialog whose Show() can be awaited
+// for the button pressed.
 using System.Threading.Tasks;
 using Android.App;
 using Android.Content;
