@@ -7,7 +7,7 @@ using MelriVik.Omni.GUIExtensions.Android.Dialog;
 using Presentation.Activities.Base;
 using Presentation.Activities.RetailHomeFunctions;
 using Presentation.Activities.RetailPosReturn;
-using Presentation.Activities.SuspnededTransactions;
+using Presentation.Activities.SuspendedTransactions;
 using Android.Support.V4.App;
 using Presentation.Activities.RetailPos;
 using Presentation.Activities.RetailScanLookup;
@@ -105,8 +105,7 @@ namespace Presentation.Activities.RetailHome
 
         public static RetailHomeFragment NewInstance()
         {
-            var frag = new RetailHomeFragment();
-            return frag;
+            return new RetailHomeFragment();
         }
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
@@ -159,11 +158,11 @@ namespace Presentation.Activities.RetailHome
             StartActivity(pos);
         }
 
-        public void Logoff(bool returnUser = false, bool showConfimation = true)
+        public void Logoff(bool returnUser = false, bool showConfirmation = true)
         {
             if (Activity is RetailHomeActivity)
             {
-                (Activity as RetailHomeActivity).Logoff(returnUser, showConfimation);
+                (Activity as RetailHomeActivity).Logoff(returnUser, showConfirmation);
             }
         }
 

@@ -34,7 +34,7 @@ namespace Presentation.Activities.RetailItemDetail
         private const int OverrideQtyRequestCode = 0;
         private const int OverridePriceRequestCode = 1;
         private const int LineDiscountAmountRequestCode = 2;
-        private const int LineDiscountPercentigeRequestCode = 3;
+        private const int LineDiscountPercentageRequestCode = 3;
         private const int SelectUomRequestCode = 10;
         private TransactionModel transactionModel;
         private RetailItemModel retailItemModel;
@@ -53,8 +53,7 @@ namespace Presentation.Activities.RetailItemDetail
 
         public static RetailItemFragment NewInstance(bool hasBarcodeScanner)
         {
-            var instance = new RetailItemFragment { HasBarcodeScanner = hasBarcodeScanner };
-            return instance;
+            return new RetailItemFragment { HasBarcodeScanner = hasBarcodeScanner };
         }
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
@@ -374,7 +373,7 @@ namespace Presentation.Activities.RetailItemDetail
                 case Resource.Id.qty:
                     var overrideQtyIntent = new Intent();
                     overrideQtyIntent.SetClass(Activity, typeof(NumpadActivity));
-                    overrideQtyIntent.PutExtra("NumpadMode", 1);
+                    overrideQtyIntent.PutExtra("NumpadMode", (int)NumpadMode.Quantity);
                     overrideQtyIntent.PutExtra("NumpadTitle", Resources.GetString(Resource.String.item_qty_override));
                     overrideQtyIntent.PutExtra("NumpadPrompt", Resources.GetString(Resource.String.item_new_qty));
                     overrideQtyIntent.PutExtra("NumpadMax", 10000.ToString());
@@ -384,7 +383,7 @@ namespace Presentation.Activities.RetailItemDetail
                 case Resource.Id.pricePerUnit:
                     var overridePriceIntent = new Intent();
                     overridePriceIntent.SetClass(Activity, typeof(NumpadActivity));
-                    overridePriceIntent.PutExtra("NumpadMode", 0);
+                    overridePriceIntent.PutExtra("NumpadMode", (int)NumpadMode.Money);
                     overridePriceIntent.PutExtra("NumpadTitle", Resources.GetString(Resource.String.item_price_override));
                     overridePriceIntent.PutExtra("NumpadPrompt", Resources.GetString(Resource.String.item_new_price));
                     overridePriceIntent.PutExtra("NumpadDefaultAmount", saleLine.UnitPriceWithTax.Value.ToString());
@@ -426,7 +425,7 @@ namespace Presentation.Activities.RetailItemDetail
                         discountAmountIntent.PutExtra("NumpadDefaultAmount", saleLine.LineDiscount.Amount.Value.ToString());
                     }
 
-                    discountAmountIntent.PutExtra("NumpadMode", 0);
+                    discountAmountIntent.PutExtra("NumpadMode", (int)NumpadMode.Money);
                     discountAmountIntent.PutExtra("NumpadTitle", Resources.GetString(Resource.String.dialog_line_discount_amt));
                     discountAmountIntent.PutExtra("NumpadPrompt", Resources.GetString(Resource.String.prompt_enter_line_discount_amt));
                     StartActivityForResult(discountAmountIntent, LineDiscountAmountRequestCode);
@@ -440,10 +439,10 @@ namespace Presentation.Activities.RetailItemDetail
                         discountPercentageIntent.PutExtra("NumpadDefaultAmount", saleLine.LineDiscount.Percentage.ToString());
                     }
 
-                    discountPercentageIntent.PutExtra("NumpadMode", 3);
+                    discountPercentageIntent.PutExtra("NumpadMode", (int)NumpadMode.Percent);
                     discountPercentageIntent.PutExtra("NumpadTitle", Resources.GetString(Resource.String.dialog_line_discount_perc));
                     discountPercentageIntent.PutExtra("NumpadPrompt", Resources.GetString(Resource.String.prompt_enter_line_discount_perc));
-                    StartActivityForResult(discountPercentageIntent, LineDiscountPercentigeRequestCode);
+                    StartActivityForResult(discountPercentageIntent, LineDiscountPercentageRequestCode);
                     break;
             }
             return false;
@@ -475,7 +474,7 @@ namespace Presentation.Activities.RetailItemDetail
                         transactionModel.LineDiscountAmount(saleLine, lineDiscountAmount);
                         Update();
                         break;
-                    case LineDiscountPercentigeRequestCode:
+                    case LineDiscountPercentageRequestCode:
                         decimal lineDiscountPercentage;
                         decimal.TryParse(data.Extras.GetString("NumpadResult"), out lineDiscountPercentage);
                         transactionModel.LineDiscountPercentage(saleLine, lineDiscountPercentage);
