@@ -85,12 +85,12 @@ namespace Pos.Tests.Data
             var first = NewTransaction("1");
             transactions.PostOffLineTransaction(new OffLineTransaction { RetailTransaction = first });
             transactions.PostOffLineTransaction(new OffLineTransaction { RetailTransaction = NewTransaction("2") });
-            Assert.Equal(2, service.GetOffLineTransactonCount(transactions));
+            Assert.Equal(2, service.GetOffLineTransactionCount(transactions));
             Assert.Equal(first.Id, service.GetFirstOffLineTransaction(transactions, false).RetailTransaction.Id);
 
             service.UpdateTransactionEmail(transactions, first, "a@b.c");
             service.MarkOffLineTransactionAsPosted(transactions, first.Id, "N1", "1001");
-            Assert.Equal(1, service.GetOffLineTransactonCount(transactions));
+            Assert.Equal(1, service.GetOffLineTransactionCount(transactions));
             Assert.Equal("2", service.GetFirstOffLineTransaction(transactions, false).RetailTransaction.TransactionNumber);
             Assert.Equal("1001", service.GetFirstOffLineTransaction(transactions, true).RetailTransaction.TransactionNumber);
 

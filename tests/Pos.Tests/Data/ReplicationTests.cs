@@ -155,12 +155,12 @@ namespace Pos.Tests.Data
                 transaction.AddTenderLine(new Payment { Amount = new Money(8.9m, transaction.Terminal.Store.Currency), TenderType = cash });
                 var local = new TransactionRepository();
                 service.PostRetailTransactionLocally(local, new RemoteTerminalRepository(), new OffLineTransaction { RetailTransaction = transaction });
-                Assert.Equal(1, local.GetOffLineTransactonCount());
+                Assert.Equal(1, local.GetOffLineTransactionCount());
 
                 new Main("").ReplicateAll(StoreId, OmniFixture.TerminalId, false, 0);
                 Assert.Equal("Espresso cup, white", items.GetRetailItemById("40010").Description);
                 Assert.Equal("Coffee beans 500 g", items.GetRetailItemById("40000").Description);
-                Assert.Equal(0, local.GetOffLineTransactonCount());
+                Assert.Equal(0, local.GetOffLineTransactionCount());
                 Assert.Single(new RemoteTransactionRepository().GetLatestTransactions(StoreId, OmniFixture.TerminalId, 10, true, true));
             }
             File.Delete(dataFile);

@@ -44,7 +44,7 @@ namespace Pos.Tests.Domain
         public void DeleteTenderHistory() => throw new NotImplementedException();
         public List<TenderHistoryDTO> GetTenderHistory() => throw new NotImplementedException();
         public OffLineTransaction GetFirstOffLineTransaction(bool recursive, ILocalServiceContext context = null) => throw new NotImplementedException();
-        public long GetOffLineTransactonCount(ILocalServiceContext context = null) => throw new NotImplementedException();
+        public long GetOffLineTransactionCount(ILocalServiceContext context = null) => throw new NotImplementedException();
         public void DeleteOffLineTransaction(string id, bool recursive, ILocalServiceContext context = null) => throw new NotImplementedException();
         public void PostOffLineTransaction(OffLineTransaction transaction) => throw new NotImplementedException();
         public void UpdateTransactionEmail(RetailTransaction transaction, string email, ILocalServiceContext context = null) => throw new NotImplementedException();

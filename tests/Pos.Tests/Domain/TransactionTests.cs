@@ -97,7 +97,7 @@ namespace Pos.Tests.Domain
             Assert.Equal(35m, transaction.TotalDiscount.Value);
 
             Assert.Throws<TotalDiscountPercentageTooHighException>(() => transaction.SetManualDiscountPercentage(100.5m, true));
-            Assert.Throws<TotalDiscountHighterThanTransactionBalanceException>(() => transaction.SetManualDiscountAmount(35.01m, true));
+            Assert.Throws<TotalDiscountHigherThanTransactionBalanceException>(() => transaction.SetManualDiscountAmount(35.01m, true));
             Assert.Throws<TotalDiscountZeroGrossAmountException>(() => NewTransaction().SetManualDiscountPercentage(10m, true));
         }
 

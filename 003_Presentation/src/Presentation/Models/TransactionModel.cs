@@ -197,7 +197,7 @@ namespace Presentation.Models {
             try {
                 AppData.Transaction.SetManualDiscountAmount(amount, true);
                 SendBroadcast(Constants.TransactionUpdated);
-            } catch (TotalDiscountHighterThanTransactionBalanceException) {
+            } catch (TotalDiscountHigherThanTransactionBalanceException) {
                 ShowDialog(Resource.String.txt_totaldiscount_amount_high, null);
             } catch (Exception ex) {
                 HandleUIException(ex);

@@ -190,7 +190,7 @@ namespace MelriVik.Omni.Domain.DataModel.Pos.Transactions
         {
             if (amount > BalanceAmount.Value + ManualDiscount.Amount.Value)
             {
-                throw new TotalDiscountHighterThanTransactionBalanceException();
+                throw new TotalDiscountHigherThanTransactionBalanceException();
             }
             ManualDiscount = new Discount { EntryType = DiscountEntryType.Amount, Amount = new Money(amount, Terminal.Store.Currency) };
             if (calculate)

@@ -33,7 +33,7 @@ namespace MelriVik.Omni.Domain.Services.Pos.Transactions
 
         DataModel.Pos.Transactions.OffLineTransaction GetFirstOffLineTransaction(bool recursive, ILocalServiceContext context = null);
 
-        long GetOffLineTransactonCount(ILocalServiceContext context = null);
+        long GetOffLineTransactionCount(ILocalServiceContext context = null);
 
         void DeleteOffLineTransaction(string id, bool recursive, ILocalServiceContext context = null);
 

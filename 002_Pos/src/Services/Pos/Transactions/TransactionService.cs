@@ -429,9 +429,9 @@ namespace MelriVik.Omni.Domain.Services.Pos.Transactions
             return remoteRepo.GetJournalTransaction(storeId, terminalId, transactionNumber);
         }
 
-        public long GetOffLineTransactonCount(ILocalTransactionRepository repository, ILocalServiceContext context = null)
+        public long GetOffLineTransactionCount(ILocalTransactionRepository repository, ILocalServiceContext context = null)
         {
-            return repository.GetOffLineTransactonCount(context);
+            return repository.GetOffLineTransactionCount(context);
         }
 
         public OffLineTransaction GetFirstOffLineTransaction(ILocalTransactionRepository repository, bool recursive, ILocalServiceContext context = null)

@@ -130,7 +130,7 @@ namespace MelriVik.Mobile.POS.Core.Infrastructure.Data.SQLite.Transactions
         }
 
         // The transactions not yet posted
-        public long GetOffLineTransactonCount(ILocalServiceContext context = null)
+        public long GetOffLineTransactionCount(ILocalServiceContext context = null)
         {
             using (var db = SqliteHelper.GetConnection())
             {

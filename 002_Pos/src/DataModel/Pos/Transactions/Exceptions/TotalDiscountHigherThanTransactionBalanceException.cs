@@ -2,9 +2,9 @@ using System;
 
 namespace MelriVik.Omni.Domain.DataModel.Pos.Transactions.Exceptions
 {
-    public class TotalDiscountHighterThanTransactionBalanceException : Exception
+    public class TotalDiscountHigherThanTransactionBalanceException : Exception
     {
-        public TotalDiscountHighterThanTransactionBalanceException()
+        public TotalDiscountHigherThanTransactionBalanceException()
             : base("The total discount cannot be higher than the transaction balance")
         {
         }
